@@ -6,6 +6,35 @@ namespace FileIO_Library
 {
 	public partial class FileIO
 	{
+		//--------------------------------------
+		// Name : SavePictureAdjustData_MK6
+		// Function : Save file for Picture Adjust Data (the tags OpenPictureAdjustData_MK6 reads)
+		//--------------------------------------
+		static public bool SavePictureAdjustData_MK6(string path, st_parame param)
+		{
+			string[] tags = "PMPM PMAN PMDI PMPR PMCL PMCC PMGR PMGG PMGB PMOR PMOG PMOB PMGT PMFW PMFR PMFG PMFB PMCN PMBR PMCO PMTI PMRN PMMN PMBN PMGC PMRW PMRR PMRG PMRB PMKW PMKR PMKG PMKB PMCB PMAR PMAO PMAY PMAG PMAC PMAB PMAM PMHR PMHO PMHY PMHG PMHC PMHB PMHM PMSR PMSO PMSY PMSG PMSC PMSB PMSM PMLR PMLO PMLY PMLG PMLC PMLB PMLM PMCM PMCD PMLA PMLP PMMA PMUS PMRP PMEN PMDY PMST PMME PMGM PMLL PMTM PMTL PMDR PMDG PMDB".Split(' ');
+			byte[][] vals = {
+				param.pmpm, param.pman, param.pmdi, param.pmpr, param.pmcl, param.pmcc, param.pmgr, param.pmgg, param.pmgb, param.pmor,
+				param.pmog, param.pmob, param.pmgt, param.pmfw, param.pmfr, param.pmfg, param.pmfb, param.pmcn, param.pmbr, param.pmco,
+				param.pmti, param.pmrn, param.pmmn, param.pmbn, param.pmgc, param.pmrw, param.pmrr, param.pmrg, param.pmrb, param.pmkw,
+				param.pmkr, param.pmkg, param.pmkb, param.pmcb, param.pmar, param.pmao, param.pmay, param.pmag, param.pmac, param.pmab,
+				param.pmam, param.pmhr, param.pmho, param.pmhy, param.pmhg, param.pmhc, param.pmhb, param.pmhm, param.pmsr, param.pmso,
+				param.pmsy, param.pmsg, param.pmsc, param.pmsb, param.pmsm, param.pmlr, param.pmlo, param.pmly, param.pmlg, param.pmlc,
+				param.pmlb, param.pmlm, param.pmcm, param.pmcd, param.pmla, param.pmlp, param.pmma, param.pmus, param.pmrp, param.pmen,
+				param.pmdy, param.pmst, param.pmme, param.pmgm, param.pmll, param.pmtm, param.pmtl, param.pmdr, param.pmdg, param.pmdb };
+
+			using (System.IO.StreamWriter writer = new System.IO.StreamWriter(path, false))
+			{
+				// one "TAG value" line per field that is not null; the last three (curves) as hex
+				for (int i = 0; i < tags.Length; i++)
+				{
+					if (vals[i] != null)
+						writer.WriteLine("{0} {1}", tags[i], i < tags.Length - 3 ? Encoding.ASCII.GetString(vals[i]) : BitConverter.ToString(vals[i]));
+				}
+			}
+			return true;
+		}
+
 		/// <summary>
 		/// Each line is "TAG value" split on a single space. Only the first two tokens are used.
 		/// Lines with an unknown tag are ignored, and a repeated tag overwrites the earlier value.

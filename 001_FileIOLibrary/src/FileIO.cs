@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using System.Linq;
 
 using System.Text;
 
@@ -24,6 +25,28 @@ namespace FileIO_Library
 
         const int MG0_DATA_LENGTH   = 24;
         const int MG0_DATA_NUM      = 12;
+
+        // P1 bypass LUT, written when the P1 bank byte is 0: what makeP1 gives for a linear
+        // response on the ZEUS target table (levels 0-2048 in 1/4 steps, then 32 a level).
+        static readonly UInt16[] InitArrayZEUS = Enumerable.Range(0, 4096).Select(i => (UInt16)(i <= 2048 ? (i + 3) / 4 : Math.Min(65535, (i - 2111) * 32 + 2048))).ToArray();
+
+        // Picture adjust data: one field per tag (PMxx), the value as ASCII bytes
+        // (pmdr, pmdg, pmdb: the raw curve bytes; pmux: the user adjust name, not in the files)
+        public struct st_parame
+        {
+            public byte[] pmpm, pman, pmdi, pmpr, pmcl, pmcc, pmgr, pmgg, pmgb, pmor, pmog, pmob, pmgt, pmfw,
+                pmfr, pmfg, pmfb, pmcn, pmbr, pmco, pmti, pmrn, pmmn, pmbn, pmgc, pmgf, pmrw, pmrr,
+                pmrg, pmrb, pmkw, pmkr, pmkg, pmkb, pmcb, pmar, pmao, pmay, pmag, pmac, pmab, pmam,
+                pmhr, pmho, pmhy, pmhg, pmhc, pmhb, pmhm, pmsr, pmso, pmsy, pmsg, pmsc, pmsb, pmsm,
+                pmlr, pmlo, pmly, pmlg, pmlc, pmlb, pmlm, pmcm, pmcd, pmla, pmlp, pmma, pmus, pmrp,
+                pmen, pmdy, pmst, pmme, pmgm, pmll, pmtm, pmtl, pmdr, pmdg, pmdb, pmux;
+        }
+
+        // Gamma data: MG0_DATA_NUM values per colour
+        public struct st_jgd_parame
+        {
+            public ushort[] red, green, blue;
+        }
 
 
         //--------------------------------------
@@ -393,17 +416,17 @@ namespace FileIO_Library
                     Array0[i] = DataH;    // rgbInfoCurrent
                 }
 
-                // The number of doubles read per gamma block comes from the header byte: 0→60,
-                // 1→27, 2→99, 3→51. Any other value gives 0. Array1..Array3 must hold at least
+                // The number of doubles read per gamma block comes from the header byte: 0→20,
+                // 1→9, 2→33, 3→17. Any other value gives 0. Array1..Array3 must hold at least
                 // that many entries.
                 if(Array0[ADRS_H_GAMMASTEP] == 0)
-                    step = 60;
+                    step = GSTEP_ORIGIN;
 			    else if(Array0[ADRS_H_GAMMASTEP] == 1)
-                    step = 27;
+                    step = GSTEP_09;
 			    else if(Array0[ADRS_H_GAMMASTEP] == 2)
-				    step = 99;
+				    step = GSTEP_33;
 			    else if(Array0[ADRS_H_GAMMASTEP] == 3)
-				    step = 51;
+				    step = GSTEP_17;
                 else 
                     step = 0;      // error
 
@@ -1175,6 +1198,67 @@ namespace FileIO_Library
                 }
             }
             // Always true. I/O failures surface as exceptions.
+            return true;
+        }
+
+        //--------------------------------------
+        // Name : OpenPictureAdjustData_MK5
+        // Function : Open file for Picture Adjust Data (the tags SavePictureAdjustData_MK5 writes)
+        //--------------------------------------
+        public static bool OpenPictureAdjustData_MK5(string path, ref st_parame param)
+        {
+            string[] arry;
+            byte[] val;
+            string buff;
+
+            if (!File.Exists(path))
+            {
+                MessageBox.Show("File Not Found!");
+                return false;
+            }
+
+            using (StreamReader sr = new StreamReader(File.OpenRead(path)))
+            {
+                while ((buff = sr.ReadLine()) != null)
+                {
+                    arry = buff.Split(' ');
+                    if (arry.Length < 2) continue;      // blank line left before PMDG/PMDB when PMDR is absent
+                    // PMDR, PMDG and PMDB are hex ("0A-FF"), the other tags text
+                    if (arry[0] == "PMDR" || arry[0] == "PMDG" || arry[0] == "PMDB")
+                        val = Array.ConvertAll(arry[1].Split('-'), x => Convert.ToByte(x, 16));
+                    else
+                        val = Encoding.ASCII.GetBytes(arry[1]);
+                    switch (arry[0])
+                    {
+                        case "PMPM": param.pmpm = val; break; case "PMPR": param.pmpr = val; break; case "PMCL": param.pmcl = val; break;
+                        case "PMCC": param.pmcc = val; break; case "PMGR": param.pmgr = val; break; case "PMGG": param.pmgg = val; break;
+                        case "PMGB": param.pmgb = val; break; case "PMOR": param.pmor = val; break; case "PMOG": param.pmog = val; break;
+                        case "PMOB": param.pmob = val; break; case "PMGT": param.pmgt = val; break; case "PMFW": param.pmfw = val; break;
+                        case "PMFR": param.pmfr = val; break; case "PMFG": param.pmfg = val; break; case "PMFB": param.pmfb = val; break;
+                        case "PMCN": param.pmcn = val; break; case "PMBR": param.pmbr = val; break; case "PMCO": param.pmco = val; break;
+                        case "PMTI": param.pmti = val; break; case "PMRN": param.pmrn = val; break; case "PMMN": param.pmmn = val; break;
+                        case "PMBN": param.pmbn = val; break; case "PMGC": param.pmgc = val; break; case "PMGF": param.pmgf = val; break;
+                        case "PMRW": param.pmrw = val; break; case "PMRR": param.pmrr = val; break; case "PMRG": param.pmrg = val; break;
+                        case "PMRB": param.pmrb = val; break; case "PMKW": param.pmkw = val; break; case "PMKR": param.pmkr = val; break;
+                        case "PMKG": param.pmkg = val; break; case "PMKB": param.pmkb = val; break; case "PMCB": param.pmcb = val; break;
+                        case "PMAR": param.pmar = val; break; case "PMAO": param.pmao = val; break; case "PMAY": param.pmay = val; break;
+                        case "PMAG": param.pmag = val; break; case "PMAC": param.pmac = val; break; case "PMAB": param.pmab = val; break;
+                        case "PMAM": param.pmam = val; break; case "PMHR": param.pmhr = val; break; case "PMHO": param.pmho = val; break;
+                        case "PMHY": param.pmhy = val; break; case "PMHG": param.pmhg = val; break; case "PMHC": param.pmhc = val; break;
+                        case "PMHB": param.pmhb = val; break; case "PMHM": param.pmhm = val; break; case "PMSR": param.pmsr = val; break;
+                        case "PMSO": param.pmso = val; break; case "PMSY": param.pmsy = val; break; case "PMSG": param.pmsg = val; break;
+                        case "PMSC": param.pmsc = val; break; case "PMSB": param.pmsb = val; break; case "PMSM": param.pmsm = val; break;
+                        case "PMLR": param.pmlr = val; break; case "PMLO": param.pmlo = val; break; case "PMLY": param.pmly = val; break;
+                        case "PMLG": param.pmlg = val; break; case "PMLC": param.pmlc = val; break; case "PMLB": param.pmlb = val; break;
+                        case "PMLM": param.pmlm = val; break; case "PMCM": param.pmcm = val; break; case "PMCD": param.pmcd = val; break;
+                        case "PMLA": param.pmla = val; break; case "PMLP": param.pmlp = val; break; case "PMRP": param.pmrp = val; break;
+                        case "PMEN": param.pmen = val; break; case "PMDY": param.pmdy = val; break; case "PMST": param.pmst = val; break;
+                        case "PMME": param.pmme = val; break; case "PMGM": param.pmgm = val; break; case "PMLL": param.pmll = val; break;
+                        case "PMTM": param.pmtm = val; break; case "PMTL": param.pmtl = val; break; case "PMDR": param.pmdr = val; break;
+                        case "PMDG": param.pmdg = val; break; case "PMDB": param.pmdb = val; break;
+                    }
+                }
+            }
             return true;
         }
     }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Timers;
 using System.Threading;
-using Network_Library.CmdProc;
-using Network_Library.Ethernet;
 using FileIO_Library;
 using Network_Library;
 

@@ -440,14 +440,14 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(300);
                         switch (rcv_status)
                         {
-                            // RCV_YES_R is treated as NULL here, which closes the process further
+                            // RCV_GETDATA_SUCCESS is treated as NULL here, which closes the process further
                             // down.
-                            case AppControl.RCV_YES_R:
+                            case AppControl.RCV_GETDATA_SUCCESS:
                                 error_code = AppControl.ErrorCode.NULL;
                                 break;
-                            case AppControl.RCV_NO_R_EXE:
+                            case AppControl.RCV_GETERROR_PROTOCOL:
                                 // The data block is sent only when the address reply is
-                                // RCV_NO_R_EXE carrying one of these three return codes. Any other
+                                // RCV_GETERROR_PROTOCOL carrying one of these three return codes. Any other
                                 // return code counts as a protocol error.
                                 if (returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_PROTECT ||
                                     returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_STATUS ||
@@ -462,13 +462,13 @@ namespace AppCtrl
                                     if (timeout_timer.Enabled == true) timeout_timer.Stop();
                                     switch (rcv_status)
                                     {
-                                        // Here RCV_YES_RX leads to CLOSE, while RCV_NO_RX_EXE with
+                                        // Here RCV_GETDATA_SUCCESS leads to CLOSE, while RCV_GETERROR_PROTOCOL with
                                         // one of the same three return codes is the only result
                                         // counted as SUCCESS.
-                                        case AppControl.RCV_YES_RX:
+                                        case AppControl.RCV_GETDATA_SUCCESS:
                                             error_code = AppControl.ErrorCode.NULL;
                                             break;
-                                        case AppControl.RCV_NO_RX_EXE:
+                                        case AppControl.RCV_GETERROR_PROTOCOL:
                                             if (returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_PROTECT ||
                                                 returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_STATUS ||
                                                 returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_LIMIT)
@@ -817,10 +817,10 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(300);
                         switch (rcv_status)
                         {
-                            case AppControl.RCV_YES_R:
+                            case AppControl.RCV_GETDATA_SUCCESS:
                                 error_code = AppControl.ErrorCode.NULL;
                                 break;
-                            case AppControl.RCV_NO_R_EXE:
+                            case AppControl.RCV_GETERROR_PROTOCOL:
                                 if (returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_PROTECT ||
                                     returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_STATUS ||
                                     returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_LIMIT)
@@ -834,10 +834,10 @@ namespace AppCtrl
                                     if (timeout_timer.Enabled == true) timeout_timer.Stop();
                                     switch (rcv_status)
                                     {
-                                        case AppControl.RCV_YES_RX:
+                                        case AppControl.RCV_GETDATA_SUCCESS:
                                             error_code = AppControl.ErrorCode.NULL;
                                             break;
-                                        case AppControl.RCV_NO_RX_EXE:
+                                        case AppControl.RCV_GETERROR_PROTOCOL:
                                             if (returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_PROTECT ||
                                                 returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_STATUS ||
                                                 returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_LIMIT)

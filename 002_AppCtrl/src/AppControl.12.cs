@@ -1,27 +1,18 @@
-using Message;
-using Network_Library.CmdProc;
-using Network_Library.ReceiveCmdDeserializer;
 using System;
+using Network_Library;
 
-using Network_Library.SendCmdSerializer;
 using FileIO_Library;
 
 using System.Timers;
 using System.Threading;
 
-using AppSetingInfo;
-using Sensor_Library.Thorlabs;
 
-using System.Windows;
-using System.Windows.Controls;
 
 
 using System.IO.Ports;
 
 using System.Drawing.Imaging;
 
-using Network_Library.SendCmdSerializer.ZEUSCmd;
-using Message.CropCalcSaveMessage;
 
 namespace AppCtrl
 {
@@ -468,17 +459,17 @@ namespace AppCtrl
 
                                     break;
                                 // エラー応答(エラーコードが入っている process_codeの確認が必要)
-                                case RCV_ERROR:
+                                case RCV_GETERROR_PROTOCOL:
                                     error_code = ErrorCode.GET_ERRORCODE;
                                     break;
 
                                 // タイムアウト検出
-                                case RCV_TIMEOUT:
+                                case RCV_TIME_OUT:
                                     error_code = ErrorCode.TIMEOUT;
                                     break;
 
                                 // 切断
-                                case RCV_OFF:
+                                case RCV_COM_DISCONNECT:
                                     error_code = ErrorCode.DISCONNECT;
                                     break;
 
@@ -529,7 +520,7 @@ namespace AppCtrl
                             {
                                 // The connection is reopened in compatible mode, because the read
                                 // commands are only sent in that mode.
-                                initNetwork(CommandMode.Compatible);
+                                initNetwork(CmdProc.CommandMode.Compatible);
 
                                 System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -562,7 +553,7 @@ namespace AppCtrl
                             // (2)それでも失敗したらプロジェクタの再起動
                             for (int connect_trial = 0; connect_trial < CONNECT_TRIALNUM; connect_trial++)
                             {
-                                initNetwork(CommandMode.Compatible);
+                                initNetwork(CmdProc.CommandMode.Compatible);
 
                                 System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -1010,17 +1001,17 @@ namespace AppCtrl
 
                                     break;
                                 // エラー応答(エラーコードが入っている process_codeの確認が必要)
-                                case RCV_ERROR:
+                                case RCV_GETERROR_PROTOCOL:
                                     error_code = ErrorCode.GET_ERRORCODE;
                                     break;
 
                                 // タイムアウト検出
-                                case RCV_TIMEOUT:
+                                case RCV_TIME_OUT:
                                     error_code = ErrorCode.TIMEOUT;
                                     break;
 
                                 // 切断
-                                case RCV_OFF:
+                                case RCV_COM_DISCONNECT:
                                     error_code = ErrorCode.DISCONNECT;
                                     break;
 
@@ -1064,7 +1055,7 @@ namespace AppCtrl
                             // (2)それでも失敗したらプロジェクタの再起動
                             for (int connect_trial = 0; connect_trial < CONNECT_TRIALNUM; connect_trial++)
                             {
-                                initNetwork(CommandMode.Compatible);
+                                initNetwork(CmdProc.CommandMode.Compatible);
 
                                 System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -1091,7 +1082,7 @@ namespace AppCtrl
                             // (2)それでも失敗したらプロジェクタの再起動
                             for (int connect_trial = 0; connect_trial < CONNECT_TRIALNUM; connect_trial++)
                             {
-                                initNetwork(CommandMode.Compatible);
+                                initNetwork(CmdProc.CommandMode.Compatible);
 
                                 System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -1242,17 +1233,17 @@ namespace AppCtrl
                     switch (rcv_status)
                     {
                         // コマンド受信応答
-                        case RCV_OK:
+                        case RCV_GETDATA_SUCCESS:
                             // A plain acknowledgement without a process code counts as NULL, and
                             // the checks below turn that into CLOSE.
                             error_code = ErrorCode.NULL;
                             break;
 
                         // プロセス完了通知
-                        case RCV_PROCESS:
+                        case RCV_GETERROR_PROTOCOL:
                             // Any of these three process codes lets the data block go out. The
                             // second check below accepts only the last two as finished.
-                            if (returnCode.CompareTo(ErrorParam.SCCP_INITIATE_IN_PROGRESS) == 0 | returnCode.CompareTo(ErrorParam.ADDRESS_BLOCK_ABNORMALITY) == 0 | returnCode.CompareTo(ErrorParam.PROCESSING_COMPLETED) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.SCCP_INITIATE_IN_PROGRESS) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.ADDRESS_BLOCK_ABNORMALITY) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.PROCESSING_COMPLETED) == 0)
                             {
                                 timeout_timer.Start();
 
@@ -1291,16 +1282,16 @@ namespace AppCtrl
                                 {
                                     // error_code is left unchanged here, so the outcome follows
                                     // whatever value the SE1 step already set.
-                                    case RCV_RECIVE:
+                                    case RCV_NO_PROCESSING:
                                         break;
                                     // コマンド受信応答
-                                    case RCV_OK:
+                                    case RCV_GETDATA_SUCCESS:
                                         error_code = ErrorCode.NULL;
                                         break;
 
-                                    case RCV_PROCESS:
+                                    case RCV_GETERROR_PROTOCOL:
                                         // 処理完了読み出し
-                                        if (returnCode.CompareTo(ErrorParam.ADDRESS_BLOCK_ABNORMALITY) == 0 | returnCode.CompareTo(ErrorParam.PROCESSING_COMPLETED) == 0)
+                                        if (returnCode.CompareTo(CmdProc.ErrorParam.ADDRESS_BLOCK_ABNORMALITY) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.PROCESSING_COMPLETED) == 0)
                                         {
                                             error_code = ErrorCode.SUCCESS;
                                             break;
@@ -1311,7 +1302,7 @@ namespace AppCtrl
                                             break;
                                         }
                                     // 切断
-                                    case RCV_OFF:
+                                    case RCV_COM_DISCONNECT:
                                         error_code = ErrorCode.DISCONNECT;
                                         break;
 
@@ -1329,12 +1320,12 @@ namespace AppCtrl
                             break;
 
                         // タイムアウト検出
-                        case RCV_TIMEOUT:
+                        case RCV_TIME_OUT:
                             error_code = ErrorCode.TIMEOUT;
                             break;
 
                         // 切断
-                        case RCV_OFF:
+                        case RCV_COM_DISCONNECT:
                             error_code = ErrorCode.DISCONNECT;
                             break;
 
@@ -1388,7 +1379,7 @@ namespace AppCtrl
                     // (2)それでも失敗したらプロジェクタの再起動
                     for (int connect_trial = 0; connect_trial < CONNECT_TRIALNUM; connect_trial++)
                     {
-                        initNetwork(CommandMode.Compatible);
+                        initNetwork(CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -1415,7 +1406,7 @@ namespace AppCtrl
                     // (2)それでも失敗したらプロジェクタの再起動
                     for (int connect_trial = 0; connect_trial < CONNECT_TRIALNUM; connect_trial++)
                     {
-                        initNetwork(CommandMode.Compatible);
+                        initNetwork(CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 

@@ -3,9 +3,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Timers;
 
-using SENSOR;
-using ProSetInfo;
-using FileIO;
 using Network_Library;
 
 namespace AppCtrl

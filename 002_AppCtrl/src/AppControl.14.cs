@@ -1,6 +1,5 @@
 using System;
 using Network_Library;
-using AppSettingInfoFileCtrl;
 using Sensor_Library;
 using System.Windows.Forms;
 using FileIO_Library;

@@ -2,7 +2,6 @@ using System;
 using System.IO.Ports;
 using System.Windows.Forms;
 using Network_Library;
-using AppSetingInfo;
 using FileIO_Library;
 using Sensor_Library;
 using Icon_Library;

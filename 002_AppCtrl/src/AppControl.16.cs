@@ -1,5 +1,5 @@
-using Network_Library.CmdProc;
 using System;
+using Network_Library;
 
 namespace AppCtrl
 {
@@ -259,7 +259,7 @@ namespace AppCtrl
                                 // data. NoWriteExecFlash is accepted only for this select step;
                                 // after the data is sent, only StackOverflow and OK count as
                                 // success.
-                                if (returnCode == ErrorParam.ErrorParam_StackOverflow || returnCode == ErrorParam.ErrorParam_NoWriteExecFlash || returnCode == ErrorParam.ErrorParam_OK)
+                                if (returnCode == CmdProc.ErrorParam.ErrorParam_StackOverflow || returnCode == CmdProc.ErrorParam.ErrorParam_NoWriteExecFlash || returnCode == CmdProc.ErrorParam.ErrorParam_OK)
                                 {
                                     // ここでライトができないことをOKにしている。
                                     timeout_timer.Start();
@@ -286,7 +286,7 @@ namespace AppCtrl
                                             break;
 
                                         case 1:
-                                            if (returnCode == ErrorParam.ErrorParam_StackOverflow || returnCode == ErrorParam.ErrorParam_OK)
+                                            if (returnCode == CmdProc.ErrorParam.ErrorParam_StackOverflow || returnCode == CmdProc.ErrorParam.ErrorParam_OK)
                                             {
 
                                                 error_code = AppControl.ErrorCode.SUCCESS;
@@ -604,7 +604,7 @@ namespace AppCtrl
                             case 1:
                                 // As in the version write, NoWriteExecFlash is accepted only at
                                 // the select step. The data step below needs StackOverflow or OK.
-                                if (returnCode == ErrorParam.ErrorParam_StackOverflow || returnCode == ErrorParam.ErrorParam_NoWriteExecFlash || returnCode == ErrorParam.ErrorParam_OK)
+                                if (returnCode == CmdProc.ErrorParam.ErrorParam_StackOverflow || returnCode == CmdProc.ErrorParam.ErrorParam_NoWriteExecFlash || returnCode == CmdProc.ErrorParam.ErrorParam_OK)
                                 {
                                     // ここでライトができないことをOKにしている。
                                     timeout_timer.Start();
@@ -629,7 +629,7 @@ namespace AppCtrl
                                             break;
 
                                         case 1:
-                                            if (returnCode == ErrorParam.ErrorParam_StackOverflow || returnCode == ErrorParam.ErrorParam_OK)
+                                            if (returnCode == CmdProc.ErrorParam.ErrorParam_StackOverflow || returnCode == CmdProc.ErrorParam.ErrorParam_OK)
                                             {
 
                                                 error_code = AppControl.ErrorCode.SUCCESS;
@@ -1101,7 +1101,7 @@ namespace AppCtrl
                             case 1:
                                 // Status 1 with NoWriteExecFlash lets the data be sent. It does
                                 // not count as success after the data step.
-                                if (returnCode == ErrorParam.ErrorParam_StackOverflow || returnCode == ErrorParam.ErrorParam_NoWriteExecFlash || returnCode == ErrorParam.ErrorParam_OK)
+                                if (returnCode == CmdProc.ErrorParam.ErrorParam_StackOverflow || returnCode == CmdProc.ErrorParam.ErrorParam_NoWriteExecFlash || returnCode == CmdProc.ErrorParam.ErrorParam_OK)
                                 {
                                     // ここでライトができないことをOKにしている。
                                     timeout_timer.Start();
@@ -1127,7 +1127,7 @@ namespace AppCtrl
                                             break;
 
                                         case 1:
-                                            if (returnCode == ErrorParam.ErrorParam_StackOverflow || returnCode == ErrorParam.ErrorParam_OK)
+                                            if (returnCode == CmdProc.ErrorParam.ErrorParam_StackOverflow || returnCode == CmdProc.ErrorParam.ErrorParam_OK)
                                             {
 
                                                 error_code = AppControl.ErrorCode.SUCCESS;

@@ -6,7 +6,6 @@ using System.Timers;
 // C#用 ネットワークライブラリ
 using Network_Library;
 // 共通用 ライブラリ
-using Myfunc;
 using System.Threading;
 using FileIO_Library;
 // AppSettingファイル処理用 ライブラリ

@@ -31,12 +31,12 @@ namespace AppCtrl
             {
                 case AppControl.EnvCmdType.PM:
                     {
-                        arguments = AppControl.CmdParam_PM.PM;
+                        arguments = AppControl.CmdParam_PM.PowerMode;
                         break;
                     }
                 case AppControl.EnvCmdType.PR:
                     {
-                        arguments = AppControl.CmdParam_PM.PR;
+                        arguments = AppControl.CmdParam_PM.PresetMode;
                         break;
                     }
                 case AppControl.EnvCmdType.CL:
@@ -450,12 +450,12 @@ namespace AppCtrl
             {
                 case AppControl.EnvCmdType.PM:
                     {
-                        arguments1 = AppControl.CmdParam_PM.PM;
+                        arguments1 = AppControl.CmdParam_PM.PowerMode;
                         break;
                     }
                 case AppControl.EnvCmdType.PR:
                     {
-                        arguments1 = AppControl.CmdParam_PM.PR;
+                        arguments1 = AppControl.CmdParam_PM.PresetMode;
                         break;
                     }
                 case AppControl.EnvCmdType.CL:
@@ -884,23 +884,23 @@ namespace AppCtrl
             {
                 case AppControl.EnvCmdType.PM:
                     {
-                        arguments1 = AppControl.CmdParam_PM.PM;
+                        arguments1 = AppControl.CmdParam_PM.PowerMode;
                         break;
                     }
                 // AN and DI, like MA and US further down, are handled only by this method.
                 case AppControl.EnvCmdType.AN:
                     {
-                        arguments1 = AppControl.CmdParam_PM.AN;
+                        arguments1 = AppControl.CmdParam_PM.AnamorphicMode;
                         break;
                     }
                 case AppControl.EnvCmdType.DI:
                     {
-                        arguments1 = AppControl.CmdParam_PM.DI;
+                        arguments1 = AppControl.CmdParam_PM.DimmerMode;
                         break;
                     }
                 case AppControl.EnvCmdType.PR:
                     {
-                        arguments1 = AppControl.CmdParam_PM.PR;
+                        arguments1 = AppControl.CmdParam_PM.PresetMode;
                         break;
                     }
                 case AppControl.EnvCmdType.CL:

@@ -173,7 +173,7 @@ namespace AppCtrl
 
                 // False means the request could not be sent; this is handled as NOT_SETCOMMAND
                 // below, not as a projector error.
-                if (getZ0A())
+                if (getModelNameCommand())
                 {
                     do
                         System.Threading.Thread.Sleep(SN_NUM);
@@ -236,17 +236,17 @@ namespace AppCtrl
                             if (stringData.CompareTo(stringA1) == 0)
                             {
                                 okModelType = true;
-                                this.pj_type = ProjectorType.NX9;
+                                this.PJ_Type = ProjectorType.NX9;
                             }
                             else if (stringData.CompareTo(stringA2) == 0)
                             {
                                 okModelType = true;
-                                this.pj_type = ProjectorType.NX7;
+                                this.PJ_Type = ProjectorType.NX7;
                             }
                             else if (stringData.CompareTo(stringA3) == 0)
                             {
                                 okModelType = true;
-                                this.pj_type = ProjectorType.NX5;
+                                this.PJ_Type = ProjectorType.NX5;
                             }
                             else
                             {
@@ -254,7 +254,7 @@ namespace AppCtrl
                                 // okModelType stays false, so the next call asks the projector
                                 // again.
                                 okModelType = false;
-                                this.pj_type = ProjectorType.OTHER;
+                                this.PJ_Type = ProjectorType.OTHER;
                             }
 
                             error_code = ErrorCode.SUCCESS;
@@ -373,7 +373,7 @@ namespace AppCtrl
 
                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
 
-                if (getZ0A())
+                if (getModelNameCommand())
                 {
                     do
                         System.Threading.Thread.Sleep(SN_NUM);

@@ -13,7 +13,6 @@ namespace AppCtrl
         /// pm-prefixed member per command type. It is public so that it can be loaded from a file
         /// before any command is sent.
         /// </summary>
-        public FileIO_Library.FileIO.st_parame jpd_param;
 
         /// <summary>
         /// Sends one stored picture-adjustment value to the projector as a set command. paramType
@@ -41,11 +40,11 @@ namespace AppCtrl
                     case EnvCmdType.PM:
                         // Each case copies a parameter code from CmdParam_PM. The case name and
                         // the member name are always the same.
-                        param1_pm = CmdParam_PM.PM;
+                        param1_pm = CmdParam_PM.PowerMode;
                         break;
 
                     case EnvCmdType.PR:
-                        param1_pm = CmdParam_PM.PR;
+                        param1_pm = CmdParam_PM.PresetMode;
                         break;
 
                     case EnvCmdType.CL:

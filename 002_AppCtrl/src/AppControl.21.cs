@@ -24,16 +24,16 @@ namespace AppCtrl
                 switch (paramType)
                 {
                     case EnvCmdType.PM:
-                        param_1 = CmdParam_PM.PM;
+                        param_1 = CmdParam_PM.PowerMode;
                         break;
                     case EnvCmdType.AN:
-                        param_1 = CmdParam_PM.AN;
+                        param_1 = CmdParam_PM.AnamorphicMode;
                         break;
                     case EnvCmdType.DI:
-                        param_1 = CmdParam_PM.DI;
+                        param_1 = CmdParam_PM.DimmerMode;
                         break;
                     case EnvCmdType.PR:
-                        param_1 = CmdParam_PM.PR;
+                        param_1 = CmdParam_PM.PresetMode;
                         break;
                     case EnvCmdType.CL:
                         param_1 = CmdParam_PM.CL;

@@ -166,13 +166,13 @@ namespace AppCtrl
                     src = REC709;
                     break;
                 case CalcType.DCI:
-                    src = DCI;
+                    src = DciPrimaries;
                     break;
                 case CalcType.ADOBERGB:
                     src = ADOBE;
                     break;
                 case CalcType.SRGB:
-                    src = SRGB;
+                    src = SrgbPrimaries;
                     break;
                 case CalcType.BLACK_BODY_RADIATION:
                     src = BLACK_BODY_RADIATION;

@@ -1107,7 +1107,7 @@ namespace AppCtrl
         }
 
         /// <summary>
-        /// Reads the command-mode status through getPM(4). The reply is parsed as hex, and 0 stands
+        /// Reads the command-mode status through getPmCommand(4). The reply is parsed as hex, and 0 stands
         /// for both a zero reply and an unparsable one.
         /// </summary>
         public void getCMDStatus(out int status)
@@ -1121,7 +1121,7 @@ namespace AppCtrl
 
                 Thread.Sleep(100);
 
-                if (this.getPM(4))
+                if (this.getPmCommand(4))
                 {
                     do
                     {

@@ -511,7 +511,7 @@ namespace AppCtrl
                 // Only X75 uses setUED; the other listed types use setUEF. Any type not listed
                 // sends nothing and ends as NOT_SETCOMMAND, which returns with process_type TOP.
                 if (Program.mainCtrl.PJ_Type == ProjectorType.X75)
-                    sn = setUED(param);
+                    sn = setUserEntryDataCommand(param);
                 else if (Program.mainCtrl.PJ_Type == ProjectorType.X700 ||
                          Program.mainCtrl.PJ_Type == ProjectorType.X500 ||
                          Program.mainCtrl.PJ_Type == ProjectorType.X750 ||
@@ -520,7 +520,7 @@ namespace AppCtrl
                          Program.mainCtrl.PJ_Type == ProjectorType.NX9 ||
                          Program.mainCtrl.PJ_Type == ProjectorType.NX7 ||
                          Program.mainCtrl.PJ_Type == ProjectorType.NX5)
-                    sn = setUEF(param);
+                    sn = setUserEditFlagCommand(param);
                 else
                     sn = false;
 

@@ -2,8 +2,6 @@ using System;
 using System.Linq.Expressions;
 using System.Text;
 using AppCtrl.Properties;
-using NetworkLib;
-using SensorLib;
 
 namespace AppCtrl
 {
@@ -300,10 +298,10 @@ namespace AppCtrl
         {
             NULL = -1,
             SUCCESS = 0,
+            GET_ERRORCODE,
             TIMEOUT,
             DISCONNECT,
             NOT_RESPONSE,
-            GET_ERRORCODE,
             NOT_SETCOMMAND,
         }
         #endregion

@@ -1,12 +1,7 @@
 using System;
+using Network_Library;
 using System.Timers;
 using System.Text;
-using APP;
-using AppSetingInfo;
-using FileIO;
-using LaserProjector;
-using Network_Library.CmdProc;
-using PJ_Network_Protocol;
 
 namespace AppCtrl
 {
@@ -134,7 +129,7 @@ namespace AppCtrl
 						System.Threading.Thread.Sleep(100);
 						// getPM returning false means the command could not be sent. That ends the
 						// method with process_type TOP, with no retry.
-						if (getPM(param))
+						if (getPmCommand(param))
 						{
 							do
 							{
@@ -497,7 +492,7 @@ namespace AppCtrl
 						{
 							// Reconnects in compatible mode, so the retry stays in the same
 							// command mode.
-							initNetwork(CommandMode.Compatible);
+							initNetwork(CmdProc.CommandMode.Compatible);
 							System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork == true)
 							{
@@ -516,7 +511,7 @@ namespace AppCtrl
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						for (int j = 0; j < CONNECT_TRIALNUM; j++)
 						{
-							initNetwork(CommandMode.Compatible);
+							initNetwork(CmdProc.CommandMode.Compatible);
 							System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork == true)
 							{
@@ -564,7 +559,7 @@ namespace AppCtrl
 			{
 				timeout_timer.Start();
 				System.Threading.Thread.Sleep(100);
-				if (getPM(param))
+				if (getPmCommand(param))
 				{
 					do
 					{
@@ -709,7 +704,7 @@ namespace AppCtrl
 			{
 				timeout_timer.Start();
 				System.Threading.Thread.Sleep(100);
-				if (getPM(param))
+				if (getPmCommand(param))
 				{
 					do
 					{
@@ -841,7 +836,7 @@ namespace AppCtrl
 				{
 					timeout_timer.Start();
 					System.Threading.Thread.Sleep(100);
-					if (getDI())
+					if (getDiCommand())
 					{
 						do
 						{
@@ -970,7 +965,7 @@ namespace AppCtrl
 				{
 					timeout_timer.Start();
 					System.Threading.Thread.Sleep(100);
-					if (getPM(param))
+					if (getPmCommand(param))
 					{
 						do
 						{
@@ -1126,7 +1121,7 @@ namespace AppCtrl
 				{
 					timeout_timer.Start();
 					System.Threading.Thread.Sleep(100);
-					if (getPM4(param))
+					if (getPmCommand4(param))
 					{
 						do
 						{

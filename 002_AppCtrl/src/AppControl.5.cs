@@ -47,9 +47,9 @@ namespace AppCtrl
             setToCompatible();                                            //ｺﾝﾊﾟﾃ通信へ切り替え
 
             //コンパティに接続できない場合は、OSDを設定する必要が無いので終了する。
-            if (process_type != ProcessType.EXIST)
+            if (process_type != ProcessType.DO)
             {
-                // A connection that did not reach EXIST means the projector could not be reached
+                // A connection that did not reach DO means the projector could not be reached
                 // in compatible mode, so nothing is sent and process_type is left as
                 // setToCompatible set it.
                 return;
@@ -539,7 +539,7 @@ namespace AppCtrl
 
             // As in setIEportFilterType, the profile-based code is only sent if compatible mode
             // was established.
-            if (process_type != ProcessType.EXIST)
+            if (process_type != ProcessType.DO)
             {
                 return;
             }
@@ -684,7 +684,7 @@ namespace AppCtrl
             // Gamma results go over the compatible protocol, but unlike the other compatible
             // methods this one never switches back to CEDIA afterwards.
             setToCompatible();
-            if (process_type != ProcessType.EXIST)
+            if (process_type != ProcessType.DO)
             {
                 return;
             }
@@ -698,7 +698,7 @@ namespace AppCtrl
                 // are never sent back to back.
                 System.Threading.Thread.Sleep(WAIT_TIME_CMP); //インフォE306の前E306の後の命令を２つ送付時のWait時間追加
                 // ガンマ補正結果の送信
-                if (setCTM())
+                if (setGammaResultCommand())
                 {
                     do
                     {
@@ -1187,7 +1187,7 @@ namespace AppCtrl
                 System.Threading.Thread.Sleep(100);
 
                 // 投写条件を受信
-                if (getPM4(cmdType))
+                if (getPmCommand4(cmdType))
                 {
                     do
                     {

@@ -9,27 +9,6 @@ namespace AppCtrl
 {
     public partial class AppControl
     {
-        public enum ProcessType
-        {
-            DO, CLOSE, TOP, RE_BOOT
-        }
-        public enum ErrorCode
-        {
-            NULL, SUCCESS, GET_ERRORCODE, TIMEOUT, DISCONNECT,
-            NOT_RESPONSE, NOT_SETCOMMAND
-        }
-
-        //---------- コマンドタイプ定義 ----------------------------------------
-        public enum EnvCmdType
-        {
-            PM, AN, DI, PR, CL, CC,
-            GR, GG, GB, OR, OG, OB,
-            GT, FW, FR, FG, FB, CN, BR, CO, TI, RN, MN, GC, GF,
-            DR, DG, DB, RW, RR, RG, RB, KW, KR, KG, KB, CB,
-            AR, AO, AY, AG, AC, AB, AM, HR, HO, HY, HG, HC, HB, HM,
-            SR, SO, SY, SG, SC, SB, SM, LR, LO, LY, LG, LC, LB, LM,
-            CM, LA, LP, MA, US, RP, EN, DY, ST, ME, GM, LL, TM, TL
-        };
 
         // Reads a parameter from the projector and compares it with the stored value
         public bool checkJPD(EnvCmdType cmdType)

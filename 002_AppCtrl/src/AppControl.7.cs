@@ -25,7 +25,6 @@ namespace AppCtrl
         /// checkSetEnable refuses the setting regardless of model or flags.
         /// </summary>
         public FileIO_Library.FileIO.st_parame jpd_param;
-        byte[] PmCommand, PrCommand, ClCommand, GtCommand, CmCommand, LaCommand, LpCommand, FwCommand, CoCommand, DiCommand, LlCommand, RwCommand, KwCommand, HrCommand, ScCommand;
 
         /// <summary>
         /// Returns true only when the parameter data for cmdType is present in jpd_param and any

@@ -815,7 +815,7 @@ namespace AppCtrl
                     {
                         setting_param.param_spyder.measureType = true;
                     }
-                    else if (type == measureType.BACK_LUM)
+                    else if (type == measureType.FRONT_LUX)
                     {
                         setting_param.param_spyder.measureType = false;
                     }
@@ -881,7 +881,7 @@ namespace AppCtrl
                         y_val = y;
                         z_val = z;
                     }
-                    else if (type == measureType.BACK_LUM)
+                    else if (type == measureType.FRONT_LUX)
                     {
                         // Luminance is stored without scaling or correction, unlike the XYZ path.
                         lux_val = ctrlSensorLib.Yval;
@@ -1072,9 +1072,9 @@ namespace AppCtrl
             switch (gammaCalibType)
             {
                 case 0: gammastep = GAMMASTEP_ORIGIN; break;
-                case 1: gammastep = GAMMASTEP_09; break;
-                case 2: gammastep = GAMMASTEP_33; break;
-                case 3: gammastep = GAMMASTEP_17; break;
+                case 1: gammastep = GammaSteps9; break;
+                case 2: gammastep = GammaSteps33; break;
+                case 3: gammastep = GammaSteps17; break;
                 default: gammastep = GAMMASTEP_ORIGIN; break;
             }
 

@@ -22,6 +22,141 @@ namespace AppCtrl
 
         #endregion
 
+        #region Object of controller member.
+
+        /* Reply status.-----*/
+        public const int RCV_NO_PROCESSING = -1;            //no reply yet
+        public const int RCV_GETDATA_SUCCESS = 0;           //data received
+        public const int RCV_GETERROR_PROTOCOL = 1;         //error code received
+        public const int RCV_TIME_OUT = 2;                  //timeout
+        public const int RCV_COM_DISCONNECT = 3;            //disconnected
+
+        /* Wait and length setting.-----*/
+        public const int WAIT_TIME = 500;                   //wait after reconnect (ms)
+        public const int WAIT_TIME_CMP = 50;                //wait before a command (ms)
+        public const int SN_NUM = 10;                       //reply polling interval (ms), profile name length
+        public const int LOGSTEP = 15;                      //log step number
+        public const int DC_INITDONETIME = 500;             //sensor LED on time (ms)
+        public const int NAME_LENGTH = 14;                  //model name length in file header
+        public const int AUTHOR_LENGTH = 30;                //author length in file header
+        public const int HEADER_LENGTH = 128;               //file header length
+        public const int MG0_DATA_LENGTH = 24;              //manual gamma data length
+        public const int L2PROLUT_LENGTH = 4913;            //17x17x17 LUT length
+        public const int GSTEP_ORIGIN = 20;                 //step data number for origin step
+        public const int GSTEP_33 = 33;                     //step data number for 3.3 step
+        public const int GstepCommand = 17;                 //grid step of 3D LUT
+        private const int MIN_CL = -16;                     //color offset lower limit
+        private const int MAX_CL = 16;                      //color offset upper limit
+        private const double Xnorm = 0.95047;               //D65 white X
+        private const double Znorm = 1.08883;               //D65 white Z
+        private const string language_en = "AppCtrl.Properties.Resource_en";
+        private const string language_ja = "AppCtrl.Properties.Resource_ja";
+
+        public enum RGBW_TYPE { RED = 0, GREEN, BLUE, WHITE }
+        public enum CHANNEL { RED = 0, GREEN, BLUE }
+        public enum LUT_TYPE { l2proLut = 0, l2ipLut, l1Lut }
+        public enum CedSAXMatrix { COLOR_CORRECT_MATRIX = 0, COLOR_PCT_MATRIX, COLOR_PCT_CORRECT_MATRIX }
+        public enum GammaLutIdx { GammaLut_x = 0, GammaLut_y, GammaLut_z }
+        public enum LDCURRENT_CHANGE_TYPE { NORMAL_TYPE = 0, FIX1_TYPE, FIX2_TYPE, FIX3_TYPE, RETURN_NORMAL }
+
+        /* Communication.-----*/
+        public static volatile bool rcv_flag = false;      //true while waiting for a reply
+        public static int rcv_status = RCV_NO_PROCESSING;   //reply status
+        public byte[] rcvData;                              //received data
+        public int rcvLength;                               //received data length
+        public CmdProc.ErrorParam returnCode;               //received error code
+        private CmdProc lanController;
+        public CmdProc.CommandParam ctrlCmd;
+        private CmdProc.CommandMode CEDIA = CmdProc.CommandMode.CEDIA;
+        public System.Timers.Timer timeout_timer;
+        public ErrorCode error_code;
+        public ProcessType process_type;
+        private bool okNetWork;
+        private bool okModelType;
+        private bool okVersion;
+        private bool okVersionKai;
+        private bool testpattern_off;
+        private bool enableInput;
+        private bool ecomode;
+        private bool onReonInternalPattern;
+        private bool onDDAdjustPattern;
+        private bool onSAXPattern;
+        public byte[] modelName;
+
+        /* Settings.-----*/
+        private AppSetingInfoFile.AppInfoReadWrite rw_info;
+        private AppSetingInfoFile.AppInfo init_info;
+        public int languageType;
+        public bool onFocusHelp;
+        public bool onFocusName;
+        public int gammaCalibType;
+        public bool swGamma;
+        public bool swColor;
+        public bool getValType;
+        public bool offsetDarkLevel;
+        public int COLOR_MEASUREVAL;
+        public double screen_size;
+        public double viewing_distance;
+        public int envMeasureType;
+        public double env_dark;
+        public double env_bright;
+        public double[] coeff_sensor;
+        public double[] coeff_calc;
+        public string IP_adrs;
+        public int portNum;
+        public int TRIALNUM;
+        public int CONNECT_TRIALNUM;
+        public int TIMEOUT;
+        public string backup_path;
+        public int current_num;
+        public bool onInitCalibData;
+        public string[] serial_number;
+        public string stringA, stringB, stringC;
+        public bool flagA, flagB, flagC;
+        public int numA, numB, numC;
+        public double SpareDecimalA, SpareDecimalB, SpareDecimalC;
+        public System.Resources.ResourceManager rm;
+
+        /* Screen and projector state.-----*/
+        public int focusForm;
+        public OSDParam adjParam;
+        public OSDName osdName;
+        public EnvParam envParam;
+        public EnvSetParam envOriginParam;
+        public EnvSetParam envCalcParam;
+        public SourceType source_type;
+        public SensorType sensor_type;
+        public byte[] aperture_before;
+        public bool spi_m2data_reset_flag;
+        public bool st2084_flag;
+        public int laValue;
+        public int status_jpdExport;
+        public byte bankNo_M2;
+        public byte bankNo_P1;
+        public ushort CtcBypassValue;
+        public ushort calcTypeValue;
+        public bool c01_50_valid;
+        public bool c11_18_valid;
+        public FileIO_Library.FileIO.st_jgd_parame jgd_param;
+        private FileIO_Library.FileIO fileIO;
+        public h_ColorProf h_colorProf;
+        public h_CalibLog h_calibLog;
+        public h_CalibData h_calibData;
+
+        /* Sensor.-----*/
+        private SensorLib ctrlSensorLib;
+        private SensorLib.SettingParam setting_param;
+        private SensorLib.DataType data_type;
+        private bool okConnectSensor;
+        private bool i1pro_connect_flag;
+        private bool onSensorLED;
+        private double x_val, y_val, z_val, lux_val;
+        private double[] spc_val;
+        public double[] measureVal_GR, measureVal_GG, measureVal_GB;
+        public double[] measureVal_CX, measureVal_CY, measureVal_CZ;
+
+        #endregion
+
         /* Header override.-----*/
         public byte[] h_ColorProfile = new byte[128];
         public byte[] h_CalibrationLog = new byte[128];
@@ -768,7 +903,7 @@ namespace AppCtrl
                     resourceName = language_en;
                     break;
             }
-            ResourceManager = new System.Resources.ResourceManager(resourceName, System.Reflection.Assembly.GetExecutingAssembly());
+            rm = new System.Resources.ResourceManager(resourceName, System.Reflection.Assembly.GetExecutingAssembly());
         }
 
         /// Constructor of AppControl class.----------------

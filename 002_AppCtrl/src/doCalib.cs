@@ -12,8 +12,8 @@ using System.Drawing.Drawing2D;
 using System.Media;
 using System.Text;
 using System.Threading;
+using static AppCtrl.AppControl;
 
-using AppControl;
 
 namespace AppCtrl
 {

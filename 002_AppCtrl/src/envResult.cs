@@ -770,9 +770,9 @@ namespace AppCtrl
         /// </summary>
         private void showMessage()
         {
-            // Nothing happens while the state is NONE. Any other state ends the screen and returns
+            // Nothing happens while the state is DO. Any other state ends the screen and returns
             // to the top menu.
-            if (Program.mainCtrl.process_type != AppControl.ProcessType.NONE)
+            if (Program.mainCtrl.process_type != AppControl.ProcessType.DO)
             {
                 MessageBox.Show(this, Program.mainCtrl.rm.GetString("str_error_1"), Program.mainCtrl.rm.GetString("str_title_message1"), MessageBoxButtons.OK);
                 Program.mainCtrl.focusForm = 0;
@@ -1382,7 +1382,7 @@ namespace AppCtrl
             this.pictureMode.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("pictureMode.BackgroundImage")));
             this.pictureMode.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.pictureMode.Location = new System.Drawing.Point(439, 236);
-            this.pictureMode.MenuType = Icon_Library.Menu_text.MenuName.PictureMode;
+            this.pictureMode.MenuType = Icon_Library.Menu_text.MenuName.PICTURE_MODE;
             this.pictureMode.Name = "pictureMode";
             this.pictureMode.selectIndex = 0;
             this.pictureMode.Size = new System.Drawing.Size(320, 25);
