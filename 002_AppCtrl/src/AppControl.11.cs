@@ -161,7 +161,7 @@ namespace AppCtrl
                         // the method gives up with RE_BOOT.
                         for (int i_nw_reconnect = 0; i_nw_reconnect < CONNECT_TRIALNUM; i_nw_reconnect++)
                         {
-                            initNetwork(CmdProc.CommandMode.ASCII);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(AppControl.WAIT_TIME);
                             if (okNetWork)
                                 break;
@@ -181,7 +181,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(AppControl.WAIT_TIME);
                         for (int i_nw_reconnect = 0; i_nw_reconnect < CONNECT_TRIALNUM; i_nw_reconnect++)
                         {
-                            initNetwork(CmdProc.CommandMode.ASCII);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(AppControl.WAIT_TIME);
                             if (okNetWork)
                                 break;
@@ -450,8 +450,8 @@ namespace AppCtrl
                                 // RCV_GETERROR_PROTOCOL carrying one of these three return codes. Any other
                                 // return code counts as a protocol error.
                                 if (returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_PROTECT ||
-                                    returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_STATUS ||
-                                    returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_LIMIT)
+                                    returnCode == Network_Library.CmdProc.ErrorParam.PARAM_VAL ||
+                                    returnCode == Network_Library.CmdProc.ErrorParam.NORMAL)
                                 {
                                     timeout_timer.Start();
                                     System.Threading.Thread.Sleep(AppControl.WAIT_TIME_CMP);
@@ -470,8 +470,8 @@ namespace AppCtrl
                                             break;
                                         case AppControl.RCV_GETERROR_PROTOCOL:
                                             if (returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_PROTECT ||
-                                                returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_STATUS ||
-                                                returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_LIMIT)
+                                                returnCode == Network_Library.CmdProc.ErrorParam.PARAM_VAL ||
+                                                returnCode == Network_Library.CmdProc.ErrorParam.NORMAL)
                                             {
                                                 error_code = AppControl.ErrorCode.SUCCESS;
                                             }
@@ -541,7 +541,7 @@ namespace AppCtrl
                     {
                         for (int i_nw_reconnect = 0; i_nw_reconnect < CONNECT_TRIALNUM; i_nw_reconnect++)
                         {
-                            initNetwork(CmdProc.CommandMode.ASCII);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(AppControl.WAIT_TIME);
                             if (okNetWork)
                                 break;
@@ -562,7 +562,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(AppControl.WAIT_TIME);
                         for (int i_nw_reconnect = 0; i_nw_reconnect < CONNECT_TRIALNUM; i_nw_reconnect++)
                         {
-                            initNetwork(CmdProc.CommandMode.ASCII);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(AppControl.WAIT_TIME);
                             if (okNetWork)
                                 break;
@@ -822,8 +822,8 @@ namespace AppCtrl
                                 break;
                             case AppControl.RCV_GETERROR_PROTOCOL:
                                 if (returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_PROTECT ||
-                                    returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_STATUS ||
-                                    returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_LIMIT)
+                                    returnCode == Network_Library.CmdProc.ErrorParam.PARAM_VAL ||
+                                    returnCode == Network_Library.CmdProc.ErrorParam.NORMAL)
                                 {
                                     timeout_timer.Start();
                                     System.Threading.Thread.Sleep(AppControl.WAIT_TIME_CMP);
@@ -839,8 +839,8 @@ namespace AppCtrl
                                             break;
                                         case AppControl.RCV_GETERROR_PROTOCOL:
                                             if (returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_PROTECT ||
-                                                returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_STATUS ||
-                                                returnCode == Network_Library.CmdProc.ErrorParam.E_EXE_LIMIT)
+                                                returnCode == Network_Library.CmdProc.ErrorParam.PARAM_VAL ||
+                                                returnCode == Network_Library.CmdProc.ErrorParam.NORMAL)
                                             {
                                                 error_code = AppControl.ErrorCode.SUCCESS;
                                             }
@@ -909,7 +909,7 @@ namespace AppCtrl
                     {
                         for (int i_nw_reconnect = 0; i_nw_reconnect < CONNECT_TRIALNUM; i_nw_reconnect++)
                         {
-                            initNetwork(CmdProc.CommandMode.ASCII);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(AppControl.WAIT_TIME);
                             if (okNetWork)
                                 break;
@@ -929,7 +929,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(AppControl.WAIT_TIME);
                         for (int i_nw_reconnect = 0; i_nw_reconnect < CONNECT_TRIALNUM; i_nw_reconnect++)
                         {
-                            initNetwork(CmdProc.CommandMode.ASCII);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(AppControl.WAIT_TIME);
                             if (okNetWork)
                                 break;

@@ -520,7 +520,7 @@ namespace AppCtrl
                             {
                                 // The connection is reopened in compatible mode, because the read
                                 // commands are only sent in that mode.
-                                initNetwork(CmdProc.CommandMode.Compatible);
+                                initNetwork(CmdProc.CommandMode.COMPATIBLE);
 
                                 System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -553,7 +553,7 @@ namespace AppCtrl
                             // (2)それでも失敗したらプロジェクタの再起動
                             for (int connect_trial = 0; connect_trial < CONNECT_TRIALNUM; connect_trial++)
                             {
-                                initNetwork(CmdProc.CommandMode.Compatible);
+                                initNetwork(CmdProc.CommandMode.COMPATIBLE);
 
                                 System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -1055,7 +1055,7 @@ namespace AppCtrl
                             // (2)それでも失敗したらプロジェクタの再起動
                             for (int connect_trial = 0; connect_trial < CONNECT_TRIALNUM; connect_trial++)
                             {
-                                initNetwork(CmdProc.CommandMode.Compatible);
+                                initNetwork(CmdProc.CommandMode.COMPATIBLE);
 
                                 System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -1082,7 +1082,7 @@ namespace AppCtrl
                             // (2)それでも失敗したらプロジェクタの再起動
                             for (int connect_trial = 0; connect_trial < CONNECT_TRIALNUM; connect_trial++)
                             {
-                                initNetwork(CmdProc.CommandMode.Compatible);
+                                initNetwork(CmdProc.CommandMode.COMPATIBLE);
 
                                 System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -1243,7 +1243,7 @@ namespace AppCtrl
                         case RCV_GETERROR_PROTOCOL:
                             // Any of these three process codes lets the data block go out. The
                             // second check below accepts only the last two as finished.
-                            if (returnCode.CompareTo(CmdProc.ErrorParam.SCCP_INITIATE_IN_PROGRESS) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.ADDRESS_BLOCK_ABNORMALITY) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.PROCESSING_COMPLETED) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.E_EXE_PROTECT) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
                             {
                                 timeout_timer.Start();
 
@@ -1291,7 +1291,7 @@ namespace AppCtrl
 
                                     case RCV_GETERROR_PROTOCOL:
                                         // 処理完了読み出し
-                                        if (returnCode.CompareTo(CmdProc.ErrorParam.ADDRESS_BLOCK_ABNORMALITY) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.PROCESSING_COMPLETED) == 0)
+                                        if (returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
                                         {
                                             error_code = ErrorCode.SUCCESS;
                                             break;
@@ -1379,7 +1379,7 @@ namespace AppCtrl
                     // (2)それでも失敗したらプロジェクタの再起動
                     for (int connect_trial = 0; connect_trial < CONNECT_TRIALNUM; connect_trial++)
                     {
-                        initNetwork(CmdProc.CommandMode.Compatible);
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -1406,7 +1406,7 @@ namespace AppCtrl
                     // (2)それでも失敗したらプロジェクタの再起動
                     for (int connect_trial = 0; connect_trial < CONNECT_TRIALNUM; connect_trial++)
                     {
-                        initNetwork(CmdProc.CommandMode.Compatible);
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 

@@ -82,9 +82,9 @@ namespace AppCtrl
                             // Only these three return codes mean the address was accepted and the
                             // data stage may follow. Any other code becomes GET_ERRORCODE and is
                             // retried.
-                            if ((returnCode.CompareTo(CmdProc.ErrorParam.ERROR_CMD) == 0) ||
-                                (returnCode.CompareTo(CmdProc.ErrorParam.ERROR_DATA) == 0) ||
-                                (returnCode.CompareTo(CmdProc.ErrorParam.ERROR_NONE) == 0))
+                            if ((returnCode.CompareTo(CmdProc.ErrorParam.E_EXE_PROTECT) == 0) ||
+                                (returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0) ||
+                                (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0))
                             {
                                 // set LO data
                                 timeout_timer.Start();
@@ -105,8 +105,8 @@ namespace AppCtrl
                                         // On the data stage, success is signalled through the SET
                                         // ERROR path with ERROR_DATA or ERROR_NONE. A plain reply
                                         // here is NULL, as in the first stage.
-                                        if ((returnCode.CompareTo(CmdProc.ErrorParam.ERROR_DATA) == 0) ||
-                                            (returnCode.CompareTo(CmdProc.ErrorParam.ERROR_NONE) == 0))
+                                        if ((returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0) ||
+                                            (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0))
                                         {
                                             error_code = ErrorCode.SUCCESS;
                                         }
@@ -180,7 +180,7 @@ namespace AppCtrl
                     // reboot.
                     for (int i = 0; i < CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(CmdProc.CommandMode.SINGLE);
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -199,7 +199,7 @@ namespace AppCtrl
 
                     for (int i = 0; i < CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(CmdProc.CommandMode.SINGLE); // 万が一再送信していたら、再返答データが残るため
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE); // 万が一再送信していたら、再返答データが残るため
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -363,7 +363,7 @@ namespace AppCtrl
                 {
                     for (int i = 0; i < CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(CmdProc.CommandMode.SINGLE);
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -380,7 +380,7 @@ namespace AppCtrl
 
                     for (int i = 0; i < CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(CmdProc.CommandMode.SINGLE); // 万が一再送信していたら、再返答データが残るため
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE); // 万が一再送信していたら、再返答データが残るため
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -538,7 +538,7 @@ namespace AppCtrl
                 {
                     for (int i = 0; i < CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(CmdProc.CommandMode.SINGLE);
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -555,7 +555,7 @@ namespace AppCtrl
 
                     for (int i = 0; i < CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(CmdProc.CommandMode.SINGLE); // 万が一再送信していたら、再返答データが残るため
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE); // 万が一再送信していたら、再返答データが残るため
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -690,9 +690,9 @@ namespace AppCtrl
                         case 1: // SET ERROR
                             // These three return codes to the address command let the data stage
                             // proceed. Any other code is retried as GET_ERRORCODE.
-                            if ((returnCode.CompareTo(CmdProc.ErrorParam.ERROR_CMD) == 0) ||
-                                (returnCode.CompareTo(CmdProc.ErrorParam.ERROR_DATA) == 0) ||
-                                (returnCode.CompareTo(CmdProc.ErrorParam.ERROR_NONE) == 0))
+                            if ((returnCode.CompareTo(CmdProc.ErrorParam.E_EXE_PROTECT) == 0) ||
+                                (returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0) ||
+                                (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0))
                             {
                                 // set LO data
                                 timeout_timer.Start();
@@ -712,8 +712,8 @@ namespace AppCtrl
                                         // Success on the data stage comes through the SET ERROR
                                         // path with ERROR_DATA or ERROR_NONE. A plain reply means
                                         // NULL, which leads to CLOSE.
-                                        if ((returnCode.CompareTo(CmdProc.ErrorParam.ERROR_DATA) == 0) ||
-                                            (returnCode.CompareTo(CmdProc.ErrorParam.ERROR_NONE) == 0))
+                                        if ((returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0) ||
+                                            (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0))
                                         {
                                             error_code = ErrorCode.SUCCESS;
                                         }
@@ -781,7 +781,7 @@ namespace AppCtrl
                 {
                     for (int i = 0; i < CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(CmdProc.CommandMode.SINGLE);
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -800,7 +800,7 @@ namespace AppCtrl
 
                     for (int i = 0; i < CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(CmdProc.CommandMode.SINGLE); // 万が一再送信していたら、再返答データが残るため
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE); // 万が一再送信していたら、再返答データが残るため
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -933,9 +933,9 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1: // SET ERROR
-                            if ((returnCode.CompareTo(CmdProc.ErrorParam.ERROR_CMD) == 0) ||
-                                (returnCode.CompareTo(CmdProc.ErrorParam.ERROR_DATA) == 0) ||
-                                (returnCode.CompareTo(CmdProc.ErrorParam.ERROR_NONE) == 0))
+                            if ((returnCode.CompareTo(CmdProc.ErrorParam.E_EXE_PROTECT) == 0) ||
+                                (returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0) ||
+                                (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0))
                             {
                                 // set LO data
                                 timeout_timer.Start();
@@ -954,8 +954,8 @@ namespace AppCtrl
                                     case 1: // SET ERROR
                                         // Only ERROR_DATA or ERROR_NONE on the data stage count as
                                         // success.
-                                        if ((returnCode.CompareTo(CmdProc.ErrorParam.ERROR_DATA) == 0) ||
-                                            (returnCode.CompareTo(CmdProc.ErrorParam.ERROR_NONE) == 0))
+                                        if ((returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0) ||
+                                            (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0))
                                         {
                                             error_code = ErrorCode.SUCCESS;
                                         }
@@ -1021,7 +1021,7 @@ namespace AppCtrl
                 {
                     for (int i = 0; i < CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(CmdProc.CommandMode.SINGLE);
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -1039,7 +1039,7 @@ namespace AppCtrl
 
                     for (int i = 0; i < CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(CmdProc.CommandMode.SINGLE); // 万が一再送信していたら、再返答データが残るため
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE); // 万が一再送信していたら、再返答データが残るため
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }

@@ -245,11 +245,11 @@ namespace AppCtrl
                                     // Chip-erase, sector-erase and SE_SUCCESS codes all count as
                                     // "address accepted" and let the data go out. Any other code
                                     // becomes GET_ERRORCODE.
-                                    if (((this.returnCode.CompareTo(CmdProc.ErrorParam.FLASH_CHIPERASE) == 0) | 
-                                         (this.returnCode.CompareTo(CmdProc.ErrorParam.FLASH_SECTORERASE) == 0)) ||
-                                          (this.returnCode.CompareTo(CmdProc.ErrorParam.SE_SUCCESS) == 0))
+                                    if (((this.returnCode.CompareTo(CmdProc.ErrorParam.E_EXE_PROTECT) == 0) | 
+                                         (this.returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0)) ||
+                                          (this.returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0))
                                     {
-                                        this.returnCode.CompareTo(CmdProc.ErrorParam.FLASH_SECTORERASE);
+                                        this.returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL);
                                         this.timeout_timer.Start();
                                         System.Threading.Thread.Sleep(50);
                                         // The data block is sent right after the address, inside
@@ -274,8 +274,8 @@ namespace AppCtrl
                                                 // After the data, only sector-erase or SE_SUCCESS
                                                 // counts as SUCCESS. A chip-erase code at this point
                                                 // is GET_ERRORCODE.
-                                                if ((this.returnCode.CompareTo(CmdProc.ErrorParam.FLASH_SECTORERASE) == 0) |
-                                                    (this.returnCode.CompareTo(CmdProc.ErrorParam.SE_SUCCESS) == 0))
+                                                if ((this.returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0) |
+                                                    (this.returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0))
                                                 {
                                                     this.error_code = ErrorCode.SUCCESS;
                                                 }
@@ -351,7 +351,7 @@ namespace AppCtrl
                         {
                             for (int trial2 = 0; trial2 < this.CONNECT_TRIALNUM; trial2++)
                             {
-                                this.initNetwork(CmdProc.CommandMode.RAND);
+                                this.initNetwork(CmdProc.CommandMode.COMPATIBLE);
                                 System.Threading.Thread.Sleep(250);
                                 if (this.okNetWork)
                                 {
@@ -370,7 +370,7 @@ namespace AppCtrl
                             System.Threading.Thread.Sleep(250);
                             for (int trial3 = 0; trial3 < this.CONNECT_TRIALNUM; trial3++)
                             {
-                                this.initNetwork(CmdProc.CommandMode.RAND);
+                                this.initNetwork(CmdProc.CommandMode.COMPATIBLE);
                                 System.Threading.Thread.Sleep(250);
                                 if (this.okNetWork)
                                 {
@@ -489,7 +489,7 @@ namespace AppCtrl
                                 {
                                     for (int trial2 = 0; trial2 < this.CONNECT_TRIALNUM; trial2++)
                                     {
-                                        this.initNetwork(CmdProc.CommandMode.RAND);
+                                        this.initNetwork(CmdProc.CommandMode.COMPATIBLE);
                                         System.Threading.Thread.Sleep(250);
                                         if (this.okNetWork)
                                         {
@@ -508,7 +508,7 @@ namespace AppCtrl
                                     System.Threading.Thread.Sleep(250);
                                     for (int trial3 = 0; trial3 < this.CONNECT_TRIALNUM; trial3++)
                                     {
-                                        this.initNetwork(CmdProc.CommandMode.RAND);
+                                        this.initNetwork(CmdProc.CommandMode.COMPATIBLE);
                                         System.Threading.Thread.Sleep(250);
                                         if (this.okNetWork)
                                         {
@@ -754,11 +754,11 @@ namespace AppCtrl
                             case 1:
                                 // An erase or SE_SUCCESS reply to the address lets the data block
                                 // be sent. Other codes become GET_ERRORCODE.
-                                if (((this.returnCode.CompareTo(CmdProc.ErrorParam.FLASH_CHIPERASE) == 0) | 
-                                     (this.returnCode.CompareTo(CmdProc.ErrorParam.FLASH_SECTORERASE) == 0)) ||
-                                      (this.returnCode.CompareTo(CmdProc.ErrorParam.SE_SUCCESS) == 0))
+                                if (((this.returnCode.CompareTo(CmdProc.ErrorParam.E_EXE_PROTECT) == 0) | 
+                                     (this.returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0)) ||
+                                      (this.returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0))
                                 {
-                                    this.returnCode.CompareTo(CmdProc.ErrorParam.FLASH_SECTORERASE);
+                                    this.returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL);
                                     this.timeout_timer.Start();
                                     System.Threading.Thread.Sleep(50);
                                     this.setData(data, DATA_SIZE);
@@ -779,8 +779,8 @@ namespace AppCtrl
                                         case 1:
                                             // For the data reply, only sector-erase or SE_SUCCESS
                                             // gives SUCCESS.
-                                            if ((this.returnCode.CompareTo(CmdProc.ErrorParam.FLASH_SECTORERASE) == 0) |
-                                                (this.returnCode.CompareTo(CmdProc.ErrorParam.SE_SUCCESS) == 0))
+                                            if ((this.returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0) |
+                                                (this.returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0))
                                             {
                                                 this.error_code = ErrorCode.SUCCESS;
                                             }
@@ -855,7 +855,7 @@ namespace AppCtrl
                     {
                         for (int trial2 = 0; trial2 < this.CONNECT_TRIALNUM; trial2++)
                         {
-                            this.initNetwork(CmdProc.CommandMode.RAND);
+                            this.initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(250);
                             if (this.okNetWork)
                             {
@@ -874,7 +874,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(250);
                         for (int trial3 = 0; trial3 < this.CONNECT_TRIALNUM; trial3++)
                         {
-                            this.initNetwork(CmdProc.CommandMode.RAND);
+                            this.initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(250);
                             if (this.okNetWork)
                             {
@@ -986,7 +986,7 @@ namespace AppCtrl
                             {
                                 for (int trial2 = 0; trial2 < this.CONNECT_TRIALNUM; trial2++)
                                 {
-                                    this.initNetwork(CmdProc.CommandMode.RAND);
+                                    this.initNetwork(CmdProc.CommandMode.COMPATIBLE);
                                     System.Threading.Thread.Sleep(250);
                                     if (this.okNetWork)
                                     {
@@ -1005,7 +1005,7 @@ namespace AppCtrl
                                 System.Threading.Thread.Sleep(250);
                                 for (int trial3 = 0; trial3 < this.CONNECT_TRIALNUM; trial3++)
                                 {
-                                    this.initNetwork(CmdProc.CommandMode.RAND);
+                                    this.initNetwork(CmdProc.CommandMode.COMPATIBLE);
                                     System.Threading.Thread.Sleep(250);
                                     if (this.okNetWork)
                                     {

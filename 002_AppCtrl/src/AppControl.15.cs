@@ -141,7 +141,7 @@ namespace AppCtrl
                                 // on to sending the data block.
                                 case 1:
                                     //■■■■■ Receive Error ■■■■■
-                                    if (returnCode.CompareTo(CmdProc.ErrorParam.SECTION) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
+                                    if (returnCode.CompareTo(CmdProc.ErrorParam.E_EXE_PROTECT) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
                                     {
                                         timeout_timer.Start();
                                         System.Threading.Thread.Sleep(WAIT_TIME_CMP);
@@ -252,7 +252,7 @@ namespace AppCtrl
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
                                 //ネットワークの切断＆接続を試みる
-                                initNetwork(CmdProc.CommandMode.COMMAND_SET);
+                                initNetwork(CmdProc.CommandMode.COMPATIBLE);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                     break;
@@ -272,7 +272,7 @@ namespace AppCtrl
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
                                 //ネットワークの切断＆接続を試みる
-                                initNetwork(CmdProc.CommandMode.COMMAND_SET);
+                                initNetwork(CmdProc.CommandMode.COMPATIBLE);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                     break;
@@ -415,7 +415,7 @@ namespace AppCtrl
                                 for (int j = 0; j < CONNECT_TRIALNUM; j++)
                                 {
                                     //ネットワークの切断＆接続を試みる
-                                    initNetwork(CmdProc.CommandMode.COMMAND_SET);
+                                    initNetwork(CmdProc.CommandMode.COMPATIBLE);
                                     System.Threading.Thread.Sleep(WAIT_TIME);
                                     if (okNetWork)
                                         break;
@@ -433,7 +433,7 @@ namespace AppCtrl
                                 for (int j = 0; j < CONNECT_TRIALNUM; j++)
                                 {
                                     //ネットワークの切断＆接続を試みる
-                                    initNetwork(CmdProc.CommandMode.COMMAND_SET);
+                                    initNetwork(CmdProc.CommandMode.COMPATIBLE);
                                     System.Threading.Thread.Sleep(WAIT_TIME);
                                     if (okNetWork)
                                         break;
@@ -644,7 +644,7 @@ namespace AppCtrl
                             #region Error 受信ｴﾗｰ
                             case 1:
                                 //■■■■■ Receive Error ■■■■■
-                                if (returnCode.CompareTo(CmdProc.ErrorParam.SECTION) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
+                                if (returnCode.CompareTo(CmdProc.ErrorParam.E_EXE_PROTECT) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
                                 {
                                     timeout_timer.Start();
                                     System.Threading.Thread.Sleep(WAIT_TIME_CMP);
@@ -742,7 +742,7 @@ namespace AppCtrl
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
                             //ネットワークの切断＆接続を試みる
-                            initNetwork(CmdProc.CommandMode.COMMAND_SET);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                                 break;
@@ -760,7 +760,7 @@ namespace AppCtrl
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
                             //ネットワークの切断＆接続を試みる
-                            initNetwork(CmdProc.CommandMode.COMMAND_SET);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                                 break;
@@ -888,7 +888,7 @@ namespace AppCtrl
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
                                 //ネットワークの切断＆接続を試みる
-                                initNetwork(CmdProc.CommandMode.COMMAND_SET);
+                                initNetwork(CmdProc.CommandMode.COMPATIBLE);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                     break;
@@ -906,7 +906,7 @@ namespace AppCtrl
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
                                 //ネットワークの切断＆接続を試みる
-                                initNetwork(CmdProc.CommandMode.COMMAND_SET);
+                                initNetwork(CmdProc.CommandMode.COMPATIBLE);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                     break;
@@ -1105,7 +1105,7 @@ namespace AppCtrl
                             #region Error 受信ｴﾗｰ
                             case 1:
                                 //■■■■■ Receive Error ■■■■■
-                                if (returnCode.CompareTo(CmdProc.ErrorParam.SECTION) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
+                                if (returnCode.CompareTo(CmdProc.ErrorParam.E_EXE_PROTECT) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
                                 {
                                     timeout_timer.Start();
                                     System.Threading.Thread.Sleep(WAIT_TIME_CMP);
@@ -1203,7 +1203,7 @@ namespace AppCtrl
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
                             //ネットワークの切断＆接続を試みる
-                            initNetwork(CmdProc.CommandMode.COMMAND_SET);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                                 break;
@@ -1221,7 +1221,7 @@ namespace AppCtrl
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
                             //ネットワークの切断＆接続を試みる
-                            initNetwork(CmdProc.CommandMode.COMMAND_SET);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                                 break;
@@ -1350,7 +1350,7 @@ namespace AppCtrl
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
                                 //ネットワークの切断＆接続を試みる
-                                initNetwork(CmdProc.CommandMode.COMMAND_SET);
+                                initNetwork(CmdProc.CommandMode.COMPATIBLE);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                     break;
@@ -1368,7 +1368,7 @@ namespace AppCtrl
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
                                 //ネットワークの切断＆接続を試みる
-                                initNetwork(CmdProc.CommandMode.COMMAND_SET);
+                                initNetwork(CmdProc.CommandMode.COMPATIBLE);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                     break;

@@ -119,7 +119,7 @@ namespace AppCtrl
                     // through to the next trial of the same command.
                     for (int j = 0; j < CONNECT_TRIALNUM; ++j)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.TCP);
+                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                         //おまじない
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
@@ -144,7 +144,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; ++j)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.TCP);
+                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                         //おまじない
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
@@ -259,7 +259,7 @@ namespace AppCtrl
                                 // data. NoWriteExecFlash is accepted only for this select step;
                                 // after the data is sent, only StackOverflow and OK count as
                                 // success.
-                                if (returnCode == CmdProc.ErrorParam.ErrorParam_StackOverflow || returnCode == CmdProc.ErrorParam.ErrorParam_NoWriteExecFlash || returnCode == CmdProc.ErrorParam.ErrorParam_OK)
+                                if (returnCode == CmdProc.ErrorParam.PARAM_VAL || returnCode == CmdProc.ErrorParam.E_EXE_PROTECT || returnCode == CmdProc.ErrorParam.NORMAL)
                                 {
                                     // ここでライトができないことをOKにしている。
                                     timeout_timer.Start();
@@ -286,7 +286,7 @@ namespace AppCtrl
                                             break;
 
                                         case 1:
-                                            if (returnCode == CmdProc.ErrorParam.ErrorParam_StackOverflow || returnCode == CmdProc.ErrorParam.ErrorParam_OK)
+                                            if (returnCode == CmdProc.ErrorParam.PARAM_VAL || returnCode == CmdProc.ErrorParam.NORMAL)
                                             {
 
                                                 error_code = AppControl.ErrorCode.SUCCESS;
@@ -371,7 +371,7 @@ namespace AppCtrl
                     {
                         for (int j = 0; j < CONNECT_TRIALNUM; ++j)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.TCP);
+                            initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                             //おまじない
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
@@ -392,7 +392,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         for (int j = 0; j < CONNECT_TRIALNUM; ++j)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.TCP);
+                            initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                             //おまじない
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
@@ -604,7 +604,7 @@ namespace AppCtrl
                             case 1:
                                 // As in the version write, NoWriteExecFlash is accepted only at
                                 // the select step. The data step below needs StackOverflow or OK.
-                                if (returnCode == CmdProc.ErrorParam.ErrorParam_StackOverflow || returnCode == CmdProc.ErrorParam.ErrorParam_NoWriteExecFlash || returnCode == CmdProc.ErrorParam.ErrorParam_OK)
+                                if (returnCode == CmdProc.ErrorParam.PARAM_VAL || returnCode == CmdProc.ErrorParam.E_EXE_PROTECT || returnCode == CmdProc.ErrorParam.NORMAL)
                                 {
                                     // ここでライトができないことをOKにしている。
                                     timeout_timer.Start();
@@ -629,7 +629,7 @@ namespace AppCtrl
                                             break;
 
                                         case 1:
-                                            if (returnCode == CmdProc.ErrorParam.ErrorParam_StackOverflow || returnCode == CmdProc.ErrorParam.ErrorParam_OK)
+                                            if (returnCode == CmdProc.ErrorParam.PARAM_VAL || returnCode == CmdProc.ErrorParam.NORMAL)
                                             {
 
                                                 error_code = AppControl.ErrorCode.SUCCESS;
@@ -713,7 +713,7 @@ namespace AppCtrl
                     {
                         for (int j = 0; j < CONNECT_TRIALNUM; ++j)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.TCP);
+                            initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                             //おまじない
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
@@ -734,7 +734,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         for (int j = 0; j < CONNECT_TRIALNUM; ++j)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.TCP);
+                            initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                             //おまじない
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
@@ -874,7 +874,7 @@ namespace AppCtrl
                         {
                             for (int j = 0; j < CONNECT_TRIALNUM; ++j)
                             {
-                                initNetwork(Network_Library.CmdProc.CommandMode.TCP);
+                                initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                                 //おまじない
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
@@ -895,7 +895,7 @@ namespace AppCtrl
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             for (int j = 0; j < CONNECT_TRIALNUM; ++j)
                             {
-                                initNetwork(Network_Library.CmdProc.CommandMode.TCP);
+                                initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                                 //おまじない
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
@@ -1101,7 +1101,7 @@ namespace AppCtrl
                             case 1:
                                 // Status 1 with NoWriteExecFlash lets the data be sent. It does
                                 // not count as success after the data step.
-                                if (returnCode == CmdProc.ErrorParam.ErrorParam_StackOverflow || returnCode == CmdProc.ErrorParam.ErrorParam_NoWriteExecFlash || returnCode == CmdProc.ErrorParam.ErrorParam_OK)
+                                if (returnCode == CmdProc.ErrorParam.PARAM_VAL || returnCode == CmdProc.ErrorParam.E_EXE_PROTECT || returnCode == CmdProc.ErrorParam.NORMAL)
                                 {
                                     // ここでライトができないことをOKにしている。
                                     timeout_timer.Start();
@@ -1127,7 +1127,7 @@ namespace AppCtrl
                                             break;
 
                                         case 1:
-                                            if (returnCode == CmdProc.ErrorParam.ErrorParam_StackOverflow || returnCode == CmdProc.ErrorParam.ErrorParam_OK)
+                                            if (returnCode == CmdProc.ErrorParam.PARAM_VAL || returnCode == CmdProc.ErrorParam.NORMAL)
                                             {
 
                                                 error_code = AppControl.ErrorCode.SUCCESS;
@@ -1209,7 +1209,7 @@ namespace AppCtrl
                     {
                         for (int j = 0; j < CONNECT_TRIALNUM; ++j)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.TCP);
+                            initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                             //おまじない
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
@@ -1230,7 +1230,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         for (int j = 0; j < CONNECT_TRIALNUM; ++j)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.TCP);
+                            initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                             //おまじない
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
@@ -1362,7 +1362,7 @@ namespace AppCtrl
                         {
                             for (int j = 0; j < CONNECT_TRIALNUM; ++j)
                             {
-                                initNetwork(Network_Library.CmdProc.CommandMode.TCP);
+                                initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                                 //おまじない
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
@@ -1383,7 +1383,7 @@ namespace AppCtrl
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             for (int j = 0; j < CONNECT_TRIALNUM; ++j)
                             {
-                                initNetwork(Network_Library.CmdProc.CommandMode.TCP);
+                                initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                                 //おまじない
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)

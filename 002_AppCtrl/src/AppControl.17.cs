@@ -448,7 +448,7 @@ namespace AppCtrl
                         // On a dropped link, the network is reopened in Compatible mode up to
                         // CONNECT_TRIALNUM times. Each try waits WAIT_TIME before okNetWork is
                         // checked.
-                        initNetwork(CmdProc.CommandMode.Compatible);
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -471,7 +471,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int i = 0; i < CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(CmdProc.CommandMode.Compatible);
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {

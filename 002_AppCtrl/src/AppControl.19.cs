@@ -146,7 +146,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = CmdProc.TimeOutType.setting_6sec;
+                ctrlCmd.timeout = CmdProc.TimeOutType.PJ_PROCESSING;
 
                 // ParamNum is 1 for every picture command here, whichever sub-command is in
                 // param1.
@@ -650,7 +650,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = CmdProc.TimeOutType.setting_6sec;
+                ctrlCmd.timeout = CmdProc.TimeOutType.PJ_PROCESSING;
 
                 // ParamNum is always 1 here too, matching setPM4.
                 lanController.ParamNum = (byte)1;

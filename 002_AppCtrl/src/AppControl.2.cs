@@ -54,7 +54,7 @@ namespace AppCtrl
 						case 1 :
 							// A missing reply still counts as success here, since switching into
 							// CEDIA mode may give no answer.
-							if (returnCode.CompareTo(CmdProc.ErrorParam.RCV_NOREPLY) == 0)
+							if (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
 								error_code = ErrorCode.SUCCESS;
 							else
 								error_code = ErrorCode.GET_ERRORCODE;
@@ -91,7 +91,7 @@ namespace AppCtrl
 					// okNetWork can be set before it is checked.
 					for (int con_num = 0; con_num < CONNECT_TRIALNUM; con_num++)
 					{
-						this.initNetwork(CmdProc.CommandMode.CEDIAMODE);
+						this.initNetwork(CmdProc.CommandMode.CEDIA);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 
 						if (okNetWork)
@@ -115,7 +115,7 @@ namespace AppCtrl
 
 					for (int con_num = 0; con_num < CONNECT_TRIALNUM; con_num++)
 					{
-						this.initNetwork(CmdProc.CommandMode.CEDIAMODE);
+						this.initNetwork(CmdProc.CommandMode.CEDIA);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 
 						if (okNetWork)
@@ -306,7 +306,7 @@ namespace AppCtrl
                     {
                         // Reconnects here use CEDIA mode, the mode this method returns to at the
                         // end.
-                        this.initNetwork(CmdProc.CommandMode.CEDIAMODE);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
                         if (okNetWork)
@@ -326,7 +326,7 @@ namespace AppCtrl
 
                     for (int con_num = 0; con_num < CONNECT_TRIALNUM; con_num++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.CEDIAMODE);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
                         if (okNetWork)
@@ -454,7 +454,7 @@ namespace AppCtrl
                 {
                     for (int con_num = 0; con_num < CONNECT_TRIALNUM; con_num++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.CEDIAMODE);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
                         if (okNetWork)
@@ -474,7 +474,7 @@ namespace AppCtrl
 
                     for (int con_num = 0; con_num < CONNECT_TRIALNUM; con_num++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.CEDIAMODE);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
                         if (okNetWork)
@@ -628,7 +628,7 @@ namespace AppCtrl
                     {
                         // Reconnects for this and the later queries use GENERALMODE, not
                         // CEDIAMODE.
-                        this.initNetwork(CmdProc.CommandMode.GENERALMODE);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
                         if (okNetWork)
@@ -648,7 +648,7 @@ namespace AppCtrl
 
                     for (int con_num = 0; con_num < CONNECT_TRIALNUM; con_num++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.GENERALMODE);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
                         if (okNetWork)
@@ -765,7 +765,7 @@ namespace AppCtrl
                 {
                     for (int con_num = 0; con_num < CONNECT_TRIALNUM; con_num++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.GENERALMODE);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
                         if (okNetWork)
@@ -785,7 +785,7 @@ namespace AppCtrl
 
                     for (int con_num = 0; con_num < CONNECT_TRIALNUM; con_num++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.GENERALMODE);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
                         if (okNetWork)
@@ -904,7 +904,7 @@ namespace AppCtrl
                 {
                     for (int con_num = 0; con_num < CONNECT_TRIALNUM; con_num++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.GENERALMODE);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
                         if (okNetWork)
@@ -924,7 +924,7 @@ namespace AppCtrl
 
                     for (int con_num = 0; con_num < CONNECT_TRIALNUM; con_num++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.GENERALMODE);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
                         if (okNetWork)
@@ -1051,7 +1051,7 @@ namespace AppCtrl
                     {
                         // The projector was put in CEDIA mode above, but reconnects here use
                         // GENERALMODE.
-                        this.initNetwork(CmdProc.CommandMode.GENERALMODE);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
                         if (okNetWork)
@@ -1071,7 +1071,7 @@ namespace AppCtrl
 
                     for (int con_num = 0; con_num < CONNECT_TRIALNUM; con_num++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.GENERALMODE);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
                         if (okNetWork)

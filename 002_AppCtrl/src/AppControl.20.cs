@@ -682,7 +682,7 @@ namespace AppCtrl
                 ctrlCmd.receive_data_length = 0;
                 // 6000 ms is the wait allowed for ordinary set commands. Only the colour-data
                 // reads below raise it.
-                ctrlCmd.timeout = CmdProc.TimeOutType._6000ms;
+                ctrlCmd.timeout = CmdProc.TimeOutType.PJ_PROCESSING;
 
                 // Colour-data reads (DR, DG, DB) are the only case that expects a reply body.
                 // Their command carries no stored value, since param2 was set to null above. They

@@ -843,7 +843,7 @@ namespace AppCtrl
 
                         case (1):   //  異常
                             //Response ERRORの場合はもう一回送信する
-                            if (this.returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NAK_CMD) == 0)
+                            if (this.returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E_EXE_PROTECT) == 0)
                             {
                                 timeout_timer.Start();
                                 byte[] data = sendData;
@@ -864,7 +864,7 @@ namespace AppCtrl
                                     case (1):   //  異常
                                         // On the resend, a NO_CONNECT return code is recorded as
                                         // SUCCESS and not as an error.
-                                        if (this.returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NO_CONNECT) == 0)
+                                        if (this.returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.PARAM_VAL) == 0)
                                         {
                                             error_code = ErrorCode.SUCCESS;
                                             break;

@@ -66,9 +66,9 @@ namespace AppCtrl
 			                           // ACK_RCV, CHECKSUM_ERR and COMPLETE are all accepted as
 			                           // leave to send the data block. Any other return code skips
 			                           // the data and counts as GET_ERRORCODE.
-			                           if (returnCode.CompareTo(CmdProc.ErrorParam.ACK_RCV) == 0 
-                                   || returnCode.CompareTo(CmdProc.ErrorParam.CHECKSUM_ERR) == 0 
-                                   || returnCode.CompareTo(CmdProc.ErrorParam.COMPLETE) == 0)
+			                           if (returnCode.CompareTo(CmdProc.ErrorParam.E_EXE_PROTECT) == 0 
+                                   || returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0 
+                                   || returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
 			                           {
                                      // The timer is restarted here so that the data transfer gets
                                      // its own timeout window, separate from the one used for the
@@ -119,9 +119,9 @@ namespace AppCtrl
 					                                            // The data block counts as sent on the same three
 					                                            // return codes that let the header through. Only
 					                                            // these three lead to SUCCESS.
-					                                            if (returnCode.CompareTo(CmdProc.ErrorParam.ACK_RCV) == 0 
-                                                        || returnCode.CompareTo(CmdProc.ErrorParam.CHECKSUM_ERR) == 0 
-                                                              || returnCode.CompareTo(CmdProc.ErrorParam.COMPLETE) == 0)
+					                                            if (returnCode.CompareTo(CmdProc.ErrorParam.E_EXE_PROTECT) == 0 
+                                                        || returnCode.CompareTo(CmdProc.ErrorParam.PARAM_VAL) == 0 
+                                                              || returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
 						                                                   {
 						                                                           error_code = ErrorCode.SUCCESS;
 						                                                    }
@@ -189,7 +189,7 @@ namespace AppCtrl
                         for (int jj = 0; jj < CONNECT_TRIALNUM; jj++)
                         {
                             // ネットワークの初期化												
-                            initNetwork(CmdProc.CommandMode.PRODUCTION);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             // 正常終了していたらbreak
                             if (okNetWork)
@@ -215,7 +215,7 @@ namespace AppCtrl
                         for (int jj = 0; jj < CONNECT_TRIALNUM; jj++)
                         {
                             // ネットワークの初期化													
-                            initNetwork(CmdProc.CommandMode.PRODUCTION);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             // 正常終了していたらbreak
                             if (okNetWork)
@@ -331,7 +331,7 @@ namespace AppCtrl
                         case 1:		// 接続済
                             // Unlike the gamma transfer, a reload counts as successful only on
                             // COMPLETE. ACK_RCV and CHECKSUM_ERR both lead to a retry.
-                            if (returnCode.CompareTo(CmdProc.ErrorParam.COMPLETE) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -376,7 +376,7 @@ namespace AppCtrl
                         for (int jj = 0; jj < CONNECT_TRIALNUM; jj++)
                         {
                             // ネットワークの初期化												
-                            initNetwork(CmdProc.CommandMode.PRODUCTION);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             // 正常終了していたらbreak
                             if (okNetWork)
@@ -397,7 +397,7 @@ namespace AppCtrl
                         for (int jj = 0; jj < CONNECT_TRIALNUM; jj++)
                         {
                             // ネットワークの初期化													
-                            initNetwork(CmdProc.CommandMode.PRODUCTION);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             // 正常終了していたらbreak
                             if (okNetWork)

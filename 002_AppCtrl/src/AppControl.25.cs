@@ -316,7 +316,7 @@ namespace AppCtrl
                             // and the write is skipped.
                             for (int i1 = 0; i1 < CONNECT_TRIALNUM; i1++)
                             {
-                                initNetwork(Network_Library.CmdProc.CommandMode.PM_CEDIA);
+                                initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) break;
                             }
@@ -335,7 +335,7 @@ namespace AppCtrl
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             for (int k = 0; k < CONNECT_TRIALNUM; k++)
                             {
-                                initNetwork(Network_Library.CmdProc.CommandMode.PM_CEDIA);
+                                initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) break;
                             }
@@ -397,7 +397,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1://Error返信
-                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.SUCCESS) == 0)
+                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NORMAL) == 0)
                                 error_code = ErrorCode.SUCCESS;
                             else
                                 error_code = ErrorCode.GET_ERRORCODE;
@@ -431,7 +431,7 @@ namespace AppCtrl
                         {
                             for (int i1 = 0; i1 < CONNECT_TRIALNUM; i1++)
                             {
-                                initNetwork(Network_Library.CmdProc.CommandMode.PM_CEDIA);
+                                initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) break;
                             }
@@ -447,7 +447,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         for (int i2 = 0; i2 < CONNECT_TRIALNUM; i2++)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.PM_CEDIA);
+                            initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork) break;
                         }
@@ -548,7 +548,7 @@ namespace AppCtrl
                         {
                             for (int i1 = 0; i1 < CONNECT_TRIALNUM; i1++)
                             {
-                                initNetwork(Network_Library.CmdProc.CommandMode.PM_CEDIA);
+                                initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) break;
                             }
@@ -565,7 +565,7 @@ namespace AppCtrl
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             for (int k = 0; k < CONNECT_TRIALNUM; k++)
                             {
-                                initNetwork(Network_Library.CmdProc.CommandMode.PM_CEDIA);
+                                initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) break;
                             }
@@ -624,7 +624,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1://Error返信
-                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.SUCCESS) == 0)
+                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NORMAL) == 0)
                                 error_code = ErrorCode.SUCCESS;
                             else
                                 error_code = ErrorCode.GET_ERRORCODE;
@@ -658,7 +658,7 @@ namespace AppCtrl
                         {
                             for (int i1 = 0; i1 < CONNECT_TRIALNUM; i1++)
                             {
-                                initNetwork(Network_Library.CmdProc.CommandMode.PM_CEDIA);
+                                initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) break;
                             }
@@ -674,7 +674,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         for (int i2 = 0; i2 < CONNECT_TRIALNUM; i2++)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.PM_CEDIA);
+                            initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork) break;
                         }
@@ -799,7 +799,7 @@ namespace AppCtrl
                         {
                             for (int i1 = 0; i1 < CONNECT_TRIALNUM; i1++)
                             {
-                                initNetwork(Network_Library.CmdProc.CommandMode.PM_CEDIA);
+                                initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) break;
                             }
@@ -816,7 +816,7 @@ namespace AppCtrl
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             for (int k = 0; k < CONNECT_TRIALNUM; k++)
                             {
-                                initNetwork(Network_Library.CmdProc.CommandMode.PM_CEDIA);
+                                initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) break;
                             }
@@ -867,7 +867,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1://Error返信
-                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.SUCCESS) == 0)
+                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NORMAL) == 0)
                                 error_code = ErrorCode.SUCCESS;
                             else
                                 error_code = ErrorCode.GET_ERRORCODE;
@@ -901,7 +901,7 @@ namespace AppCtrl
                         {
                             for (int i1 = 0; i1 < CONNECT_TRIALNUM; i1++)
                             {
-                                initNetwork(Network_Library.CmdProc.CommandMode.PM_CEDIA);
+                                initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) break;
                             }
@@ -917,7 +917,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         for (int i2 = 0; i2 < CONNECT_TRIALNUM; i2++)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.PM_CEDIA);
+                            initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork) break;
                         }
@@ -985,7 +985,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1://Error返信
-                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.SUCCESS) == 0)
+                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NORMAL) == 0)
                                 error_code = ErrorCode.SUCCESS;
                             else
                                 error_code = ErrorCode.GET_ERRORCODE;
@@ -1019,7 +1019,7 @@ namespace AppCtrl
                         {
                             for (int i1 = 0; i1 < CONNECT_TRIALNUM; i1++)
                             {
-                                initNetwork(Network_Library.CmdProc.CommandMode.PM_CEDIA);
+                                initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) break;
                             }
@@ -1035,7 +1035,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         for (int i2 = 0; i2 < CONNECT_TRIALNUM; i2++)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.PM_CEDIA);
+                            initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork) break;
                         }
@@ -1096,7 +1096,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.TIMEOUT_6000;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.PJ_PROCESSING;
                 lanController.ParamNum = 1;
                 lanController.SendCommand(ctrlCmd);
                 // The flag is set after SendCommand returns, so a reply is awaited only for a

@@ -34,7 +34,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.UNEXPECTED;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.PJ_PROCESSING;
                 lanController.ParamNum = 1;
                 lanController.SendCommand(ctrlCmd);
                 // The flag is raised after the send to mark a reply as outstanding. The caller's
@@ -64,7 +64,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.UNEXPECTED;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.PJ_PROCESSING;
                 lanController.ParamNum = 1;
                 lanController.SendCommand(ctrlCmd);
                 rcv_flag = true;
@@ -92,7 +92,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.UNEXPECTED;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.PJ_PROCESSING;
                 lanController.ParamNum = 1;
                 lanController.SendCommand(ctrlCmd);
                 rcv_flag = true;
@@ -219,7 +219,7 @@ namespace AppCtrl
                     {
                         // The get methods reconnect in CEC mode, while the set methods reconnect
                         // in LAN mode.
-                        initNetwork(CmdProc.CommandMode.CEC);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -243,7 +243,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEC);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -367,7 +367,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEC);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -386,7 +386,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEC);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -507,7 +507,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEC);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -526,7 +526,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEC);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -647,7 +647,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEC);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -666,7 +666,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEC);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -787,7 +787,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEC);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -806,7 +806,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEC);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -927,7 +927,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEC);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -946,7 +946,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEC);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -1012,7 +1012,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 0x01:
-                            if (returnCode.CompareTo(CmdProc.ErrorParam.NORMALLY_COMPLETED) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -1061,7 +1061,7 @@ namespace AppCtrl
                     {
                         // The set methods reconnect in LAN mode, while the get methods reconnect
                         // in CEC mode.
-                        initNetwork(CmdProc.CommandMode.LAN);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -1082,7 +1082,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.LAN);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -1148,7 +1148,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 0x01:
-                            if (returnCode.CompareTo(CmdProc.ErrorParam.NORMALLY_COMPLETED) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -1197,7 +1197,7 @@ namespace AppCtrl
                     {
                         // The set methods reconnect in LAN mode. If every attempt fails, the call
                         // ends with RE_BOOT.
-                        initNetwork(CmdProc.CommandMode.LAN);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -1216,7 +1216,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.LAN);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -1279,7 +1279,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 0x01:
-                            if (returnCode.CompareTo(CmdProc.ErrorParam.NORMALLY_COMPLETED) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -1328,7 +1328,7 @@ namespace AppCtrl
                     {
                         // The set methods reconnect in LAN mode. If every attempt fails, the call
                         // ends with RE_BOOT.
-                        initNetwork(CmdProc.CommandMode.LAN);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }
@@ -1347,7 +1347,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.LAN);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
                     }

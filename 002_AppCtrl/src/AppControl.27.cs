@@ -210,7 +210,7 @@ namespace AppCtrl
                         case 1:
                             // Only the CE06O acknowledge counts as a successful write; any other
                             // returned code is an error reply and is not retried.
-                            if (returnCode == Network_Library.CmdProc.ErrorParam.CE06O)
+                            if (returnCode == Network_Library.CmdProc.ErrorParam.NORMAL)
                                 error_code = ErrorCode.SUCCESS;
                             else
                                 error_code = ErrorCode.GET_ERRORCODE;
@@ -405,7 +405,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1:
-                            if (returnCode == Network_Library.CmdProc.ErrorParam.CE06O)
+                            if (returnCode == Network_Library.CmdProc.ErrorParam.NORMAL)
                                 error_code = ErrorCode.SUCCESS;
                             else
                                 error_code = ErrorCode.GET_ERRORCODE;
@@ -971,7 +971,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1:
-                            if (returnCode == Network_Library.CmdProc.ErrorParam.CE06O)
+                            if (returnCode == Network_Library.CmdProc.ErrorParam.NORMAL)
                                 error_code = ErrorCode.SUCCESS;
                             else
                                 error_code = ErrorCode.GET_ERRORCODE;

@@ -92,7 +92,7 @@ namespace AppCtrl
 					switch(rcv_status){
 						case 0:error_code = ErrorCode.NULL;goto CHECK_STATUS;	// Network受信確認信号
 						case 1:
-							if(returnCode == CmdProc.ErrorParam.FULL_SUCCESS || returnCode == CmdProc.ErrorParam.BUT_SIZE || returnCode == CmdProc.ErrorParam.SUCCESS){
+							if(returnCode == CmdProc.ErrorParam.PARAM_VAL || returnCode == CmdProc.ErrorParam.E_EXE_PROTECT || returnCode == CmdProc.ErrorParam.NORMAL){
 								timeout_timer.Start();	// WatchDogTimerStart
 								System.Threading.Thread.Sleep(WAIT_TIME_CMP);
 
@@ -112,7 +112,7 @@ namespace AppCtrl
 									case 1:
 										// Stage two accepts only FULL_SUCCESS or SUCCESS. BUT_SIZE
 										// here counts as an error code.
-										if(returnCode == CmdProc.ErrorParam.FULL_SUCCESS || returnCode == CmdProc.ErrorParam.SUCCESS){
+										if(returnCode == CmdProc.ErrorParam.PARAM_VAL || returnCode == CmdProc.ErrorParam.NORMAL){
 											error_code = ErrorCode.SUCCESS;
 										}
 										else{
@@ -353,7 +353,7 @@ namespace AppCtrl
 				ctrlCmd.b_set = false;
 				ctrlCmd.data_transmit_times = 0;
 				ctrlCmd.receive_data_length = 0;
-				ctrlCmd.timeout = CmdProc.TimeOutType.TIME6000;
+				ctrlCmd.timeout = CmdProc.TimeOutType.PJ_PROCESSING;
 				lanController.ParamNum = 1;
 				lanController.SendCommand(ctrlCmd);
 
@@ -424,7 +424,7 @@ namespace AppCtrl
 					for(int k=0; k<CONNECT_TRIALNUM; k++){
 						// Reconnects here use LOAD mode, unlike the other methods, which use
 						// CEDIA.
-						initNetwork(CmdProc.CommandMode.LOAD);
+						initNetwork(CmdProc.CommandMode.CEDIA);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if(okNetWork == true){
 							break;
@@ -438,7 +438,7 @@ namespace AppCtrl
 					shutDownNetwork();
 					System.Threading.Thread.Sleep(WAIT_TIME);
 					for(int k=0; k<CONNECT_TRIALNUM; k++){
-						initNetwork(CmdProc.CommandMode.LOAD);
+						initNetwork(CmdProc.CommandMode.CEDIA);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if(okNetWork == true){
 							break;
@@ -583,7 +583,7 @@ namespace AppCtrl
 					switch(rcv_status){
 						case 0:error_code = ErrorCode.NULL;goto CHECK_STATUS;	// Network受信確認信号
 						case 1:
-							if(returnCode == CmdProc.ErrorParam.SUCCESS){
+							if(returnCode == CmdProc.ErrorParam.NORMAL){
 								error_code = ErrorCode.SUCCESS;goto CHECK_STATUS;
 							}else{
 								error_code = ErrorCode.GET_ERRORCODE;goto CHECK_STATUS;
@@ -773,7 +773,7 @@ namespace AppCtrl
 					switch(rcv_status){
 						case 0:error_code = ErrorCode.NULL;goto CHECK_STATUS;	// Network受信確認信号
 						case 1:
-							if(returnCode == CmdProc.ErrorParam.SUCCESS){
+							if(returnCode == CmdProc.ErrorParam.NORMAL){
 								error_code = ErrorCode.SUCCESS;goto CHECK_STATUS;
 							}else{
 								error_code = ErrorCode.GET_ERRORCODE;goto CHECK_STATUS;
@@ -890,7 +890,7 @@ namespace AppCtrl
 					switch(rcv_status){
 						case 0:error_code = ErrorCode.NULL;goto CHECK_STATUS;	// Network受信確認信号
 						case 1:
-							if(returnCode == CmdProc.ErrorParam.SUCCESS){
+							if(returnCode == CmdProc.ErrorParam.NORMAL){
 								error_code = ErrorCode.SUCCESS;goto CHECK_STATUS;
 							}else{
 								error_code = ErrorCode.GET_ERRORCODE;goto CHECK_STATUS;

@@ -31,7 +31,7 @@ namespace AppCtrl
 
                 this.ctrlCmd.data_transmit_times = 0;
                 this.ctrlCmd.receive_data_length = 0;
-                this.ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.T6000;
+                this.ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.PJ_PROCESSING;
 
                 // ParamNum stays 1 here even though a query has no second parameter.
                 this.lanController.ParamNum = 1;
@@ -150,7 +150,7 @@ namespace AppCtrl
                     // the mode being CEDIA again.
                     for (int x = 0; x < this.CONNECT_TRIALNUM; x++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.ELEVA3D);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -172,7 +172,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int x = 0; x < this.CONNECT_TRIALNUM; x++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.ELEVA3D);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -233,7 +233,7 @@ namespace AppCtrl
 
                 this.ctrlCmd.data_transmit_times = 0;
                 this.ctrlCmd.receive_data_length = 0;
-                this.ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.T6000;
+                this.ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.PJ_PROCESSING;
 
                 this.lanController.ParamNum = 1;
                 this.lanController.SendCommand(ctrlCmd);
@@ -281,7 +281,7 @@ namespace AppCtrl
 
                         case 1:
                             // Any return code other than ACK is retried as GET_ERRORCODE.
-                            this.error_code = Network_Library.CmdProc.ErrorParam.ACK == this.returnCode ?
+                            this.error_code = Network_Library.CmdProc.ErrorParam.NORMAL == this.returnCode ?
                                 ErrorCode.SUCCESS : ErrorCode.GET_ERRORCODE;
                             break;
 
@@ -710,9 +710,9 @@ namespace AppCtrl
                         case 1:
                             // NAK and NAK_SA on the address step are accepted as well as ACK, and
                             // the data is still sent. Any other code is GET_ERRORCODE.
-                            if (Network_Library.CmdProc.ErrorParam.NAK == this.returnCode ||
-                                Network_Library.CmdProc.ErrorParam.NAK_SA == this.returnCode ||
-                                Network_Library.CmdProc.ErrorParam.ACK == this.returnCode)
+                            if (Network_Library.CmdProc.ErrorParam.E_EXE_PROTECT == this.returnCode ||
+                                Network_Library.CmdProc.ErrorParam.PARAM_VAL == this.returnCode ||
+                                Network_Library.CmdProc.ErrorParam.NORMAL == this.returnCode)
                                 {
                                     
                                     /* SE1 write again */
@@ -739,8 +739,8 @@ namespace AppCtrl
                                         case 1:
                                             // For the data step only NAK_SA or ACK count as
                                             // success. A plain NAK here is retried.
-                                            if (Network_Library.CmdProc.ErrorParam.NAK_SA == this.returnCode ||
-                                                Network_Library.CmdProc.ErrorParam.ACK == this.returnCode)
+                                            if (Network_Library.CmdProc.ErrorParam.PARAM_VAL == this.returnCode ||
+                                                Network_Library.CmdProc.ErrorParam.NORMAL == this.returnCode)
                                             {
                                                 this.error_code = AppControl.ErrorCode.SUCCESS;
                                             }
@@ -891,7 +891,7 @@ namespace AppCtrl
 
                 this.ctrlCmd.data_transmit_times = 0;
                 this.ctrlCmd.receive_data_length = 0;
-                this.ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.T6000;
+                this.ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.PJ_PROCESSING;
 
                 this.lanController.ParamNum = 1;
                 this.lanController.SendCommand(ctrlCmd);
@@ -937,7 +937,7 @@ namespace AppCtrl
                             break;
 
                         case 1:
-                            this.error_code = Network_Library.CmdProc.ErrorParam.ACK == this.returnCode ?
+                            this.error_code = Network_Library.CmdProc.ErrorParam.NORMAL == this.returnCode ?
                                 ErrorCode.SUCCESS : ErrorCode.GET_ERRORCODE;
                             break;
 
@@ -983,7 +983,7 @@ namespace AppCtrl
                     {
                         // Reconnects in ELEVA3D mode, which leaves setLL unable to send on the
                         // next trial.
-                        this.initNetwork(CmdProc.CommandMode.ELEVA3D);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -1002,7 +1002,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int x = 0; x < this.CONNECT_TRIALNUM; x++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.ELEVA3D);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -1058,7 +1058,7 @@ namespace AppCtrl
 
                 this.ctrlCmd.data_transmit_times = 0;
                 this.ctrlCmd.receive_data_length = 0;
-                this.ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.T6000;
+                this.ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.PJ_PROCESSING;
 
                 this.lanController.ParamNum = 1;
                 this.lanController.SendCommand(ctrlCmd);
@@ -1094,7 +1094,7 @@ namespace AppCtrl
 
                 this.ctrlCmd.data_transmit_times = 0;
                 this.ctrlCmd.receive_data_length = 0;
-                this.ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.T6000;
+                this.ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.PJ_PROCESSING;
 
                 this.lanController.ParamNum = 1;
                 this.lanController.SendCommand(ctrlCmd);
@@ -1196,7 +1196,7 @@ namespace AppCtrl
                     {
                         // Reconnects in ELEVA3D mode. No setToCEDIA runs inside the loop
                         // afterwards.
-                        this.initNetwork(CmdProc.CommandMode.ELEVA3D);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -1215,7 +1215,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int x = 0; x < this.CONNECT_TRIALNUM; x++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.ELEVA3D);
+                        this.initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -1281,7 +1281,7 @@ namespace AppCtrl
                             break;
 
                         case 1:
-                            this.error_code = Network_Library.CmdProc.ErrorParam.ACK == this.returnCode ?
+                            this.error_code = Network_Library.CmdProc.ErrorParam.NORMAL == this.returnCode ?
                                 ErrorCode.SUCCESS : ErrorCode.GET_ERRORCODE;
                             break;
 

@@ -269,7 +269,7 @@ namespace AppCtrl
 						// attempt before checking okNetWork.
 						for (int j = 0; j < CONNECT_TRIALNUM; j++)
 						{
-							initNetwork(Network_Library.CmdProc.CommandMode.PJLINK);
+							initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
 
 							Thread.Sleep(WAIT_TIME);
 
@@ -298,7 +298,7 @@ namespace AppCtrl
 
 						for (int j = 0; j < CONNECT_TRIALNUM; j++)
 						{
-							initNetwork(Network_Library.CmdProc.CommandMode.PJLINK);
+							initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
 
 							Thread.Sleep(WAIT_TIME);
 
@@ -418,7 +418,7 @@ namespace AppCtrl
                     case ErrorCode.DISCONNECT:
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.PJLINK);
+                            initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
 
                             Thread.Sleep(WAIT_TIME);
 
@@ -443,7 +443,7 @@ namespace AppCtrl
 
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.PJLINK);
+                            initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
 
                             Thread.Sleep(WAIT_TIME);
 
@@ -543,7 +543,7 @@ namespace AppCtrl
                             break;
 
                         case 1:
-                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.SUCCESS) == 0)
+                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NORMAL) == 0)
                             {
                                 // onReonInternalPattern follows the requested state only after the
                                 // projector confirms it.
@@ -601,7 +601,7 @@ namespace AppCtrl
                     case ErrorCode.DISCONNECT:
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.PJLINK);
+                            initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
 
                             Thread.Sleep(WAIT_TIME);
 
@@ -626,7 +626,7 @@ namespace AppCtrl
 
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.PJLINK);
+                            initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
 
                             Thread.Sleep(WAIT_TIME);
 
@@ -756,7 +756,7 @@ namespace AppCtrl
                             break;
 
                         case 1:
-                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.SUCCESS) == 0)
+                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NORMAL) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -803,7 +803,7 @@ namespace AppCtrl
                     case ErrorCode.DISCONNECT:
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.PJLINK);
+                            initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
 
                             Thread.Sleep(WAIT_TIME);
 
@@ -828,7 +828,7 @@ namespace AppCtrl
 
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.PJLINK);
+                            initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
 
                             Thread.Sleep(WAIT_TIME);
 

@@ -61,7 +61,7 @@ namespace AppCtrl
 							break;
 						case 1:
 							// エラーチェック
-							if( returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.DONE) == 0)
+							if( returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NORMAL) == 0)
 							{
 								// コマンド正常終了
 								error_code = ErrorCode.SUCCESS;
@@ -418,7 +418,7 @@ namespace AppCtrl
 						// This method and the PMAF/PMAT reads reconnect in IP_SCTP mode. The set
 						// methods reconnect in CEDIA mode. setToCEDIA runs only once, before the
 						// loop.
-						initNetwork(Network_Library.CmdProc.CommandMode.IP_SCTP);
+						initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
 						System.Threading.Thread.Sleep( WAIT_TIME);
 
 						if( okNetWork)
@@ -443,7 +443,7 @@ namespace AppCtrl
 
 					for(int j=0; j<CONNECT_TRIALNUM; j++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.IP_SCTP);
+						initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
 						System.Threading.Thread.Sleep( WAIT_TIME);
 
 						if( okNetWork)
@@ -526,9 +526,9 @@ namespace AppCtrl
 							break;
 						case 1:
 							// エラーチェック
-							if( (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.DONE) == 0)
-								|| (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NO_SET_COMMAND) == 0)
-								|| (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NO_SET_PATAM) == 0)
+							if( (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NORMAL) == 0)
+								|| (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E_EXE_PROTECT) == 0)
+								|| (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.PARAM_VAL) == 0)
 								)
 							{
 								// タイマをスタート
@@ -563,9 +563,9 @@ namespace AppCtrl
 										// The data reply accepts the same three return codes as
 										// the command reply. Any other code is treated as an
 										// error, and the whole two-phase write is retried.
-										if( (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NO_SET_COMMAND) == 0)
-											|| (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NO_SET_PATAM) == 0)
-											|| (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.DONE) == 0)
+										if( (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E_EXE_PROTECT) == 0)
+											|| (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.PARAM_VAL) == 0)
+											|| (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NORMAL) == 0)
 											)
 										{
 											// コマンド正常終了
@@ -838,7 +838,7 @@ namespace AppCtrl
 					// 再トライ　ネットワーク接続
 					for(int j=0; j<CONNECT_TRIALNUM; j++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.IP_SCTP);
+						initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
 						System.Threading.Thread.Sleep( WAIT_TIME);
 
 						if( okNetWork)
@@ -863,7 +863,7 @@ namespace AppCtrl
 
 					for(int j=0; j<CONNECT_TRIALNUM; j++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.IP_SCTP);
+						initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
 						System.Threading.Thread.Sleep( WAIT_TIME);
 
 						if( okNetWork)
@@ -1032,7 +1032,7 @@ namespace AppCtrl
 					// 再トライ　ネットワーク接続
 					for(int j=0; j<CONNECT_TRIALNUM; j++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.IP_SCTP);
+						initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
 						System.Threading.Thread.Sleep( WAIT_TIME);
 
 						if( okNetWork)
@@ -1057,7 +1057,7 @@ namespace AppCtrl
 
 					for(int j=0; j<CONNECT_TRIALNUM; j++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.IP_SCTP);
+						initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
 						System.Threading.Thread.Sleep( WAIT_TIME);
 
 						if( okNetWork)
@@ -1220,7 +1220,7 @@ namespace AppCtrl
 							break;
 						case 1:
 							// エラーチェック
-							if( returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.DONE) == 0)
+							if( returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NORMAL) == 0)
 							{
 								// コマンド正常終了
 								error_code = ErrorCode.SUCCESS;

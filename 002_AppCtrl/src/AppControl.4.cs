@@ -492,7 +492,7 @@ namespace AppCtrl
 						{
 							// Reconnects in compatible mode, so the retry stays in the same
 							// command mode.
-							initNetwork(CmdProc.CommandMode.Compatible);
+							initNetwork(CmdProc.CommandMode.COMPATIBLE);
 							System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork == true)
 							{
@@ -511,7 +511,7 @@ namespace AppCtrl
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						for (int j = 0; j < CONNECT_TRIALNUM; j++)
 						{
-							initNetwork(CmdProc.CommandMode.Compatible);
+							initNetwork(CmdProc.CommandMode.COMPATIBLE);
 							System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork == true)
 							{

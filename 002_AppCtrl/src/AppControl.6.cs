@@ -201,7 +201,7 @@ namespace AppCtrl
                     {
                         error_code = ErrorCode.NULL;
                     }
-                    else if (rcv_status == 1 && returnCode == CmdProc.ErrorParam.DATA_READY)
+                    else if (rcv_status == 1 && returnCode == CmdProc.ErrorParam.E_EXE_PROTECT)
                     {
                         // send the gamma table data
                         timeout_timer.Start();
@@ -227,7 +227,7 @@ namespace AppCtrl
                         {
                             error_code = ErrorCode.NULL;
                         }
-                        else if (rcv_status == 1 && returnCode == CmdProc.ErrorParam.DATA_COMPLETE)
+                        else if (rcv_status == 1 && returnCode == CmdProc.ErrorParam.PARAM_VAL)
                         {
                             error_code = ErrorCode.SUCCESS;
                         }
@@ -316,7 +316,7 @@ namespace AppCtrl
                 // okNetWork has time to be set.
                 for (int i = 0; i < CONNECT_TRIALNUM; i++)
                 {
-                    initNetwork(CmdProc.CommandMode.NORMAL);
+                    initNetwork(CmdProc.CommandMode.CEDIA);
                     Thread.Sleep(WAIT_TIME);
                     if (okNetWork)
                     {

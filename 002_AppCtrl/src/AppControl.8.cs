@@ -846,7 +846,7 @@ namespace AppCtrl
                             // the remaining indexes are not read.
                             for (int reBoot = 0; reBoot < CONNECT_TRIALNUM; reBoot++)
                             {
-                                initNetwork(CmdProc.CommandMode.NORMAL);
+                                initNetwork(CmdProc.CommandMode.CEDIA);
 
                                 System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -873,7 +873,7 @@ namespace AppCtrl
 
                             for (int reBoot = 0; reBoot < CONNECT_TRIALNUM; reBoot++)
                             {
-                                initNetwork(CmdProc.CommandMode.NORMAL);
+                                initNetwork(CmdProc.CommandMode.CEDIA);
 
                                 System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -1093,7 +1093,7 @@ namespace AppCtrl
                         {
                             // Set commands reconnect in compatibility mode, because that mode is
                             // still needed for the retry.
-                            initNetwork(CmdProc.CommandMode.COMPATIBILITY);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
 
                             System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -1118,7 +1118,7 @@ namespace AppCtrl
 
                         for (int reBoot = 0; reBoot < CONNECT_TRIALNUM; reBoot++)
                         {
-                            initNetwork(CmdProc.CommandMode.COMPATIBILITY);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
 
                             System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -1256,7 +1256,7 @@ namespace AppCtrl
                         {
                             // Reconnects in compatibility mode, matching the mode this command is
                             // sent in.
-                            initNetwork(CmdProc.CommandMode.COMPATIBILITY);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
 
                             System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -1281,7 +1281,7 @@ namespace AppCtrl
 
                         for (int reBoot = 0; reBoot < CONNECT_TRIALNUM; reBoot++)
                         {
-                            initNetwork(CmdProc.CommandMode.COMPATIBILITY);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
 
                             System.Threading.Thread.Sleep(WAIT_TIME);
 

@@ -139,7 +139,7 @@ namespace AppCtrl
                             // A reply with a return code counts as success only when the code
                             // equals NO_ERROR. Only then is onSAXPattern updated, which
                             // setSaxPatternLevel checks later.
-                            if (returnCode.CompareTo(CmdProc.ErrorParam.NO_ERROR) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
                             {
                                 if (swOn == true)
                                 {
@@ -182,7 +182,7 @@ namespace AppCtrl
                     //ネットワークを再初期化(リトライ回数規定数まで)
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CMD_COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) { break; }
                     }
@@ -204,7 +204,7 @@ namespace AppCtrl
                     //ネットワークを再初期化(リトライ回数規定数まで)
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CMD_COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) { break; }
                     }
@@ -350,7 +350,7 @@ namespace AppCtrl
                         {
                             case 0: error_code = ErrorCode.NULL; break;
                             case 1:
-                                if (returnCode.CompareTo(CmdProc.ErrorParam.NO_ERROR) == 0)
+                                if (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
                                 { error_code = ErrorCode.SUCCESS; }
                                 else
                                 { error_code = ErrorCode.GET_ERRORCODE; }
@@ -381,7 +381,7 @@ namespace AppCtrl
                         //ネットワークを再初期化(リトライ回数規定数まで)
                         for (int k = 0; k < CONNECT_TRIALNUM; k++)
                         {
-                            initNetwork(CmdProc.CommandMode.CMD_COMPATIBLE);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork) { break; }
                         }
@@ -401,7 +401,7 @@ namespace AppCtrl
                         //ネットワークを再初期化(リトライ回数規定数まで)
                         for (int k = 0; k < CONNECT_TRIALNUM; k++)
                         {
-                            initNetwork(CmdProc.CommandMode.CMD_COMPATIBLE);
+                            initNetwork(CmdProc.CommandMode.COMPATIBLE);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork) { break; }
                         }
@@ -500,7 +500,7 @@ namespace AppCtrl
                     //ネットワークを再初期化(リトライ回数規定数まで)
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CMD_COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) { break; }
                     }
@@ -519,7 +519,7 @@ namespace AppCtrl
                     //ネットワークを再初期化(リトライ回数規定数まで)
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CMD_COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) { break; }
                     }
@@ -580,7 +580,7 @@ namespace AppCtrl
                     {
                         case 0: error_code = ErrorCode.NULL; break;
                         case 1:
-                            if (returnCode.CompareTo(CmdProc.ErrorParam.NO_ERROR) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0)
                             { error_code = ErrorCode.SUCCESS; }
                             else
                             { error_code = ErrorCode.GET_ERRORCODE; }
@@ -611,7 +611,7 @@ namespace AppCtrl
                     //ネットワークを再初期化(リトライ回数規定数まで)
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CMD_COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) { break; }
                     }
@@ -630,7 +630,7 @@ namespace AppCtrl
                     //ネットワークを再初期化(リトライ回数規定数まで)
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CMD_COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) { break; }
                     }
@@ -1000,7 +1000,7 @@ namespace AppCtrl
         {
             // If the link is already in compatible mode it is switched back to CEDIA first, so
             // that setSaxPattern starts from the mode it expects.
-            if (lanController.GetCommandMode() == CmdProc.CommandMode.CMD_COMPATIBLE)
+            if (lanController.GetCommandMode() == CmdProc.CommandMode.COMPATIBLE)
             {
                 setToCEDIA();
                 if (process_type != ProcessType.DO) return 0;

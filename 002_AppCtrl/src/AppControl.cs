@@ -1047,7 +1047,7 @@ namespace AppCtrl
 							error_code = ErrorCode.NULL;
 							break;
 						case 1:
-							if (this.returnCode.CompareTo(CmdProc.ErrorParam.ERR00) == 0){
+							if (this.returnCode.CompareTo(CmdProc.ErrorParam.NORMAL) == 0){
 								error_code = ErrorCode.SUCCESS;
 							}
 							else{
@@ -1079,7 +1079,7 @@ namespace AppCtrl
 				else if (error_code == ErrorCode.DISCONNECT){			//retry connect, if not active return.
 					int cnt;
 					for (cnt=0 ; cnt<CONNECT_TRIALNUM ; cnt++){
-						initNetwork(CmdProc.CommandMode.NORMAL);
+						initNetwork(CmdProc.CommandMode.CEDIA);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork){	break;}
 					}
@@ -1093,7 +1093,7 @@ namespace AppCtrl
 					System.Threading.Thread.Sleep(WAIT_TIME);
 					int cnt;
 					for (cnt=0 ; cnt<CONNECT_TRIALNUM ; cnt++){
-						initNetwork(CmdProc.CommandMode.NORMAL);
+						initNetwork(CmdProc.CommandMode.CEDIA);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork){	break;}
 					}

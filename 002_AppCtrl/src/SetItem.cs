@@ -19,21 +19,21 @@ namespace AppCtrl
 
         bool click_flag;
 
-        private System.Windows.Forms.Label Title;
-        private System.Windows.Forms.PictureBox topLine;
-        private System.Windows.Forms.Label Wizard;
-        private System.Windows.Forms.ListBox sensorList;
+        private Label Title;
+        private PictureBox topLine;
+        private Label Wizard;
+        private ListBox sensorList;
         private Icon_Library.Switch start;
         private Icon_Library.Switch Back;
-        private System.Windows.Forms.Label warning_help;
+        private Label warning_help;
 
         #region 初期化
         public SetItem()
         {
             InitializeComponent();
             click_flag = false;
-            Title.Text = Program.mainCtrl.rm.GetString("str_title_SetItem");
-            Wizard.Text = Program.mainCtrl.rm.GetString("str_wizard_SetItem");
+            Title.Text = Program.mainCtrl.rm.GetString("str_title_setItem");
+            Wizard.Text = Program.mainCtrl.rm.GetString("str_wizard_setItem");
             foreach (AppControl.SensorType s in sensors)
             {
                 sensorList.Items.Add(s.ToString());
@@ -113,66 +113,66 @@ namespace AppCtrl
         #region Windows Form Designer generated code
         private void InitializeComponent()
         {
-            this.Title = new System.Windows.Forms.Label();
-            this.topLine = new System.Windows.Forms.PictureBox();
-            this.Wizard = new System.Windows.Forms.Label();
-            this.sensorList = new System.Windows.Forms.ListBox();
+            this.Title = new Label();
+            this.topLine = new PictureBox();
+            this.Wizard = new Label();
+            this.sensorList = new ListBox();
             this.start = new Icon_Library.Switch();
             this.Back = new Icon_Library.Switch();
-            this.warning_help = new System.Windows.Forms.Label();
+            this.warning_help = new Label();
             this.SuspendLayout();
 
             this.Title.AutoSize = true;
-            this.Title.BackColor = System.Drawing.Color.Transparent;
-            this.Title.Font = new System.Drawing.Font("Arial", 19F);
-            this.Title.ForeColor = System.Drawing.Color.WhiteSmoke;
-            this.Title.Location = new System.Drawing.Point(15, 20);
+            this.Title.BackColor = Color.Transparent;
+            this.Title.Font = new Font("Arial", 19F);
+            this.Title.ForeColor = Color.WhiteSmoke;
+            this.Title.Location = new Point(15, 20);
 
-            this.topLine.BackColor = System.Drawing.Color.LightGray;
-            this.topLine.Location = new System.Drawing.Point(0, 60);
-            this.topLine.Size = new System.Drawing.Size(800, 1);
+            this.topLine.BackColor = Color.LightGray;
+            this.topLine.Location = new Point(0, 60);
+            this.topLine.Size = new Size(800, 1);
 
             this.Wizard.AutoSize = true;
-            this.Wizard.BackColor = System.Drawing.Color.Transparent;
-            this.Wizard.Font = new System.Drawing.Font("Arial", 10F);
-            this.Wizard.ForeColor = System.Drawing.Color.Gainsboro;
-            this.Wizard.Location = new System.Drawing.Point(20, 70);
-            this.Wizard.MaximumSize = new System.Drawing.Size(760, 0);
+            this.Wizard.BackColor = Color.Transparent;
+            this.Wizard.Font = new Font("Arial", 10F);
+            this.Wizard.ForeColor = Color.Gainsboro;
+            this.Wizard.Location = new Point(20, 70);
+            this.Wizard.MaximumSize = new Size(760, 0);
 
-            this.sensorList.BackColor = System.Drawing.Color.Black;
-            this.sensorList.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Bold);
-            this.sensorList.ForeColor = System.Drawing.Color.DeepSkyBlue;
+            this.sensorList.BackColor = Color.Black;
+            this.sensorList.Font = new Font("Arial", 14F, FontStyle.Bold);
+            this.sensorList.ForeColor = Color.DeepSkyBlue;
             this.sensorList.ItemHeight = 24;
-            this.sensorList.Location = new System.Drawing.Point(300, 200);
-            this.sensorList.Size = new System.Drawing.Size(200, 110);
+            this.sensorList.Location = new Point(300, 200);
+            this.sensorList.Size = new Size(200, 110);
 
-            this.start.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.start.Cursor = Cursors.Hand;
             this.start.Language = 0;
-            this.start.Location = new System.Drawing.Point(657, 540);
-            this.start.Size = new System.Drawing.Size(113, 35);
+            this.start.Location = new Point(657, 540);
+            this.start.Size = new Size(113, 35);
             this.start.SwitchType = 3;
-            this.start.MouseUp += new System.Windows.Forms.MouseEventHandler(this.start_MouseUp);
+            this.start.MouseUp += new MouseEventHandler(this.start_MouseUp);
 
-            this.Back.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.Back.Cursor = Cursors.Hand;
             this.Back.Language = 0;
-            this.Back.Location = new System.Drawing.Point(32, 540);
-            this.Back.Size = new System.Drawing.Size(57, 35);
+            this.Back.Location = new Point(32, 540);
+            this.Back.Size = new Size(57, 35);
             this.Back.SwitchType = 2;
-            this.Back.MouseEnter += new System.EventHandler(this.Back_MouseEnter);
-            this.Back.MouseLeave += new System.EventHandler(this.Back_MouseLeave);
-            this.Back.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Back_MouseUp);
+            this.Back.MouseEnter += new EventHandler(this.Back_MouseEnter);
+            this.Back.MouseLeave += new EventHandler(this.Back_MouseLeave);
+            this.Back.MouseUp += new MouseEventHandler(this.Back_MouseUp);
 
             this.warning_help.AutoSize = true;
-            this.warning_help.BackColor = System.Drawing.Color.Transparent;
-            this.warning_help.Font = new System.Drawing.Font("Arial", 10F);
-            this.warning_help.ForeColor = System.Drawing.Color.FromArgb(224, 224, 224);
-            this.warning_help.Location = new System.Drawing.Point(185, 551);
+            this.warning_help.BackColor = Color.Transparent;
+            this.warning_help.Font = new Font("Arial", 10F);
+            this.warning_help.ForeColor = Color.FromArgb(224, 224, 224);
+            this.warning_help.Location = new Point(185, 551);
             this.warning_help.Visible = false;
 
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.BackColor = System.Drawing.Color.Black;
+            this.AutoScaleMode = AutoScaleMode.None;
+            this.BackColor = Color.Black;
             this.BackgroundImage = global::AppCtrl.Properties.Resources.back;
-            this.ClientSize = new System.Drawing.Size(800, 600);
+            this.ClientSize = new Size(800, 600);
             this.ControlBox = false;
             this.Controls.Add(this.warning_help);
             this.Controls.Add(this.Back);
@@ -182,9 +182,9 @@ namespace AppCtrl
             this.Controls.Add(this.topLine);
             this.Controls.Add(this.Title);
             this.DoubleBuffered = true;
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            this.FormBorderStyle = FormBorderStyle.None;
             this.Name = "SetItem";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Projector Calibration Software";
             this.ResumeLayout(false);
             this.PerformLayout();

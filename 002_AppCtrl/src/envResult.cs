@@ -700,7 +700,7 @@ namespace AppCtrl
             // warn the user and close the form, and this thread stops here.
             if (!Program.mainCtrl.OkNetWork)
             {
-                Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.TCP);
+                Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                 if (!Program.mainCtrl.OkNetWork)
                 {
                     Program.mainCtrl.process_type = AppCtrl.AppControl.ProcessType.RE_BOOT;
@@ -742,7 +742,7 @@ namespace AppCtrl
             this.Invoke(setOSDVal_delegate, new object[] { env_sw });
             if (!Program.mainCtrl.OkNetWork)
             {
-                Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.TCP);
+                Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                 if (!Program.mainCtrl.OkNetWork)
                 {
                     Program.mainCtrl.process_type = AppCtrl.AppControl.ProcessType.RE_BOOT;

@@ -38,18 +38,19 @@ namespace AppCtrl
         PointF[] refBlack = new PointF[39];
         AppControl.CalcType[] gamutType = { AppControl.CalcType.REC709, AppControl.CalcType.DCI, AppControl.CalcType.ADOBERGB };
         PointF[][] refGamut = { new PointF[4], new PointF[4], new PointF[4] };
-        Color[] gamutColor = { Color.SeaGreen, Color.SteelBlue, Color.Purple };
+        Color[] gamutColor = { Color.SeaGreen, Color.SteelBlue, Color.MediumPurple };
+        string[] gamutName = { "Rec.709", "DCI", "Adobe RGB" };
 
         bool click_flag;
 
-        private System.Windows.Forms.Label Title;
-        private System.Windows.Forms.PictureBox topLine;
-        private System.Windows.Forms.Label Wizard;
+        private Label Title;
+        private PictureBox topLine;
+        private Label Wizard;
         private Icon_Library.Switch totop;
-        private System.Windows.Forms.Label warning_help;
-        private System.Windows.Forms.PictureBox gammaChart;
-        private System.Windows.Forms.PictureBox cspaceChart;
-        private System.Windows.Forms.PictureBox ctempChart;
+        private Label warning_help;
+        private PictureBox gammaChart;
+        private PictureBox cspaceChart;
+        private PictureBox ctempChart;
         #endregion
 
         #region 初期化
@@ -83,6 +84,8 @@ namespace AppCtrl
             for (int i = 0; i < 2; i++)
             {
                 e.Graphics.DrawLines(logPen[i], gamma[i]);
+                using (Brush b = new SolidBrush(logPen[i].Color))
+                    e.Graphics.DrawString(i == 0 ? "Before" : "After", this.Font, b, 15, 10 + 16 * i);
             }
         }
 
@@ -94,6 +97,8 @@ namespace AppCtrl
             {
                 using (Pen p = new Pen(gamutColor[i]))
                     e.Graphics.DrawPolygon(p, new PointF[] { refGamut[i][0], refGamut[i][1], refGamut[i][2] });
+                using (Brush b = new SolidBrush(gamutColor[i]))
+                    e.Graphics.DrawString(gamutName[i], this.Font, b, 170, 10 + 16 * i);
             }
             // Patches 0 to 5 are red, green, blue, cyan, magenta and yellow: drawn round the hue
             // circle, with the white point as a dot.
@@ -101,7 +106,8 @@ namespace AppCtrl
             {
                 PointF[] c = cspace[i];
                 e.Graphics.DrawPolygon(logPen[i], new PointF[] { c[0], c[5], c[1], c[3], c[2], c[4] });
-                e.Graphics.FillEllipse(logPen[i].Brush, wpoint[i].X - 3, wpoint[i].Y - 3, 6, 6);
+                using (Brush b = new SolidBrush(logPen[i].Color))
+                    e.Graphics.FillEllipse(b, wpoint[i].X - 3, wpoint[i].Y - 3, 6, 6);
             }
         }
 
@@ -112,9 +118,12 @@ namespace AppCtrl
             {
                 e.Graphics.DrawEllipse(Pens.Gray, p.X - 3, p.Y - 3, 6, 6);
             }
+            // Grey steps of one colour lie close together, so each is also marked.
             for (int i = 0; i < 2; i++)
             {
                 e.Graphics.DrawLines(logPen[i], ctemp[i]);
+                using (Brush b = new SolidBrush(logPen[i].Color))
+                    foreach (PointF p in ctemp[i]) e.Graphics.FillEllipse(b, p.X - 3, p.Y - 3, 6, 6);
             }
         }
         #endregion
@@ -169,8 +178,7 @@ namespace AppCtrl
             l.Location = new Point(x, 125);
             l.Text = name;
             PictureBox b = new PictureBox();
-            b.BackColor = Color.Black;
-            b.BorderStyle = BorderStyle.FixedSingle;
+            b.BackColor = Color.FromArgb(24, 24, 24);
             b.Location = new Point(x, 150);
             b.Size = new Size(240, 240);
             b.Paint += paint;
@@ -181,54 +189,54 @@ namespace AppCtrl
 
         private void InitializeComponent()
         {
-            this.Title = new System.Windows.Forms.Label();
-            this.topLine = new System.Windows.Forms.PictureBox();
-            this.Wizard = new System.Windows.Forms.Label();
+            this.Title = new Label();
+            this.topLine = new PictureBox();
+            this.Wizard = new Label();
             this.totop = new Icon_Library.Switch();
-            this.warning_help = new System.Windows.Forms.Label();
+            this.warning_help = new Label();
             this.SuspendLayout();
 
             this.Title.AutoSize = true;
-            this.Title.BackColor = System.Drawing.Color.Transparent;
-            this.Title.Font = new System.Drawing.Font("Arial", 19F);
-            this.Title.ForeColor = System.Drawing.Color.WhiteSmoke;
-            this.Title.Location = new System.Drawing.Point(15, 20);
+            this.Title.BackColor = Color.Transparent;
+            this.Title.Font = new Font("Arial", 19F);
+            this.Title.ForeColor = Color.WhiteSmoke;
+            this.Title.Location = new Point(15, 20);
 
-            this.topLine.BackColor = System.Drawing.Color.LightGray;
-            this.topLine.Location = new System.Drawing.Point(0, 60);
-            this.topLine.Size = new System.Drawing.Size(800, 1);
+            this.topLine.BackColor = Color.LightGray;
+            this.topLine.Location = new Point(0, 60);
+            this.topLine.Size = new Size(800, 1);
 
             this.Wizard.AutoSize = true;
-            this.Wizard.BackColor = System.Drawing.Color.Transparent;
-            this.Wizard.Font = new System.Drawing.Font("Arial", 10F);
-            this.Wizard.ForeColor = System.Drawing.Color.Gainsboro;
-            this.Wizard.Location = new System.Drawing.Point(20, 70);
-            this.Wizard.MaximumSize = new System.Drawing.Size(760, 0);
+            this.Wizard.BackColor = Color.Transparent;
+            this.Wizard.Font = new Font("Arial", 10F);
+            this.Wizard.ForeColor = Color.Gainsboro;
+            this.Wizard.Location = new Point(20, 70);
+            this.Wizard.MaximumSize = new Size(760, 0);
 
             this.gammaChart = addChart("Gamma", 30, this.gammaChart_Paint);
             this.cspaceChart = addChart("Color Space", 280, this.cspaceChart_Paint);
             this.ctempChart = addChart("Color Temperature", 530, this.ctempChart_Paint);
 
-            this.totop.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.totop.Cursor = Cursors.Hand;
             this.totop.Language = 0;
-            this.totop.Location = new System.Drawing.Point(32, 540);
-            this.totop.Size = new System.Drawing.Size(57, 35);
+            this.totop.Location = new Point(32, 540);
+            this.totop.Size = new Size(57, 35);
             this.totop.SwitchType = 5;
-            this.totop.MouseEnter += new System.EventHandler(this.totop_MouseEnter);
-            this.totop.MouseLeave += new System.EventHandler(this.totop_MouseLeave);
-            this.totop.MouseUp += new System.Windows.Forms.MouseEventHandler(this.totop_MouseUp);
+            this.totop.MouseEnter += new EventHandler(this.totop_MouseEnter);
+            this.totop.MouseLeave += new EventHandler(this.totop_MouseLeave);
+            this.totop.MouseUp += new MouseEventHandler(this.totop_MouseUp);
 
             this.warning_help.AutoSize = true;
-            this.warning_help.BackColor = System.Drawing.Color.Transparent;
-            this.warning_help.Font = new System.Drawing.Font("Arial", 10F);
-            this.warning_help.ForeColor = System.Drawing.Color.FromArgb(224, 224, 224);
-            this.warning_help.Location = new System.Drawing.Point(185, 551);
+            this.warning_help.BackColor = Color.Transparent;
+            this.warning_help.Font = new Font("Arial", 10F);
+            this.warning_help.ForeColor = Color.FromArgb(224, 224, 224);
+            this.warning_help.Location = new Point(185, 551);
             this.warning_help.Visible = false;
 
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.BackColor = System.Drawing.Color.Black;
+            this.AutoScaleMode = AutoScaleMode.None;
+            this.BackColor = Color.Black;
             this.BackgroundImage = global::AppCtrl.Properties.Resources.back;
-            this.ClientSize = new System.Drawing.Size(800, 600);
+            this.ClientSize = new Size(800, 600);
             this.ControlBox = false;
             this.Controls.Add(this.warning_help);
             this.Controls.Add(this.totop);
@@ -236,9 +244,9 @@ namespace AppCtrl
             this.Controls.Add(this.topLine);
             this.Controls.Add(this.Title);
             this.DoubleBuffered = true;
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            this.FormBorderStyle = FormBorderStyle.None;
             this.Name = "resultCalib";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Projector Calibration Software";
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -5178,7 +5178,7 @@ namespace AppCtrl
             if (Program.mainCtrl.OkNetWork == false)
             {
                 // PJとネットワークを確立している状態にする。
-                Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.AUTO);
+                Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
 
                 if (Program.mainCtrl.OkNetWork == false)
                 {
@@ -5271,7 +5271,7 @@ namespace AppCtrl
             // OSDの状態を獲得しない
             if (Program.mainCtrl.OkNetWork == false)
             {
-                Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.AUTO);
+                Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
 
                 if (Program.mainCtrl.OkNetWork == false)
                 {

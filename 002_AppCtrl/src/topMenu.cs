@@ -21,12 +21,12 @@ namespace AppCtrl
         bool click_flag;
         Thread connectThread;
 
-        private System.Windows.Forms.Label Title;
-        private System.Windows.Forms.PictureBox topLine;
-        private System.Windows.Forms.Label Wizard;
+        private Label Title;
+        private PictureBox topLine;
+        private Label Wizard;
         private Icon_Library.Switch calib;
         private Icon_Library.Switch env;
-        private System.Windows.Forms.Label loading_label;
+        private Label loading_label;
 
         #region 初期化
         public topMenu()
@@ -107,59 +107,59 @@ namespace AppCtrl
         #region Windows Form Designer generated code
         private void InitializeComponent()
         {
-            this.Title = new System.Windows.Forms.Label();
-            this.topLine = new System.Windows.Forms.PictureBox();
-            this.Wizard = new System.Windows.Forms.Label();
+            this.Title = new Label();
+            this.topLine = new PictureBox();
+            this.Wizard = new Label();
             this.calib = new Icon_Library.Switch();
             this.env = new Icon_Library.Switch();
-            this.loading_label = new System.Windows.Forms.Label();
+            this.loading_label = new Label();
             this.SuspendLayout();
 
             this.Title.AutoSize = true;
-            this.Title.BackColor = System.Drawing.Color.Transparent;
-            this.Title.Font = new System.Drawing.Font("Arial", 19F);
-            this.Title.ForeColor = System.Drawing.Color.WhiteSmoke;
-            this.Title.Location = new System.Drawing.Point(15, 20);
+            this.Title.BackColor = Color.Transparent;
+            this.Title.Font = new Font("Arial", 19F);
+            this.Title.ForeColor = Color.WhiteSmoke;
+            this.Title.Location = new Point(15, 20);
 
-            this.topLine.BackColor = System.Drawing.Color.LightGray;
-            this.topLine.Location = new System.Drawing.Point(0, 60);
-            this.topLine.Size = new System.Drawing.Size(800, 1);
+            this.topLine.BackColor = Color.LightGray;
+            this.topLine.Location = new Point(0, 60);
+            this.topLine.Size = new Size(800, 1);
 
             this.Wizard.AutoSize = true;
-            this.Wizard.BackColor = System.Drawing.Color.Transparent;
-            this.Wizard.Font = new System.Drawing.Font("Arial", 10F);
-            this.Wizard.ForeColor = System.Drawing.Color.Gainsboro;
-            this.Wizard.Location = new System.Drawing.Point(20, 70);
-            this.Wizard.MaximumSize = new System.Drawing.Size(760, 0);
+            this.Wizard.BackColor = Color.Transparent;
+            this.Wizard.Font = new Font("Arial", 10F);
+            this.Wizard.ForeColor = Color.Gainsboro;
+            this.Wizard.Location = new Point(20, 70);
+            this.Wizard.MaximumSize = new Size(760, 0);
 
             // SwitchType 0 is Calibration, 1 Environment correction.
-            this.calib.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.calib.Cursor = Cursors.Hand;
             this.calib.Language = 0;
-            this.calib.Location = new System.Drawing.Point(250, 230);
-            this.calib.Size = new System.Drawing.Size(300, 60);
+            this.calib.Location = new Point(250, 230);
+            this.calib.Size = new Size(300, 60);
             this.calib.SwitchType = 0;
-            this.calib.MouseUp += new System.Windows.Forms.MouseEventHandler(this.calib_MouseUp);
+            this.calib.MouseUp += new MouseEventHandler(this.calib_MouseUp);
 
-            this.env.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.env.Cursor = Cursors.Hand;
             this.env.Language = 0;
-            this.env.Location = new System.Drawing.Point(250, 330);
-            this.env.Size = new System.Drawing.Size(300, 60);
+            this.env.Location = new Point(250, 330);
+            this.env.Size = new Size(300, 60);
             this.env.SwitchType = 1;
-            this.env.MouseUp += new System.Windows.Forms.MouseEventHandler(this.env_MouseUp);
+            this.env.MouseUp += new MouseEventHandler(this.env_MouseUp);
 
-            this.loading_label.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.loading_label.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold);
-            this.loading_label.ForeColor = System.Drawing.Color.FromArgb(224, 224, 224);
-            this.loading_label.Location = new System.Drawing.Point(310, 450);
-            this.loading_label.Size = new System.Drawing.Size(180, 50);
+            this.loading_label.BorderStyle = BorderStyle.FixedSingle;
+            this.loading_label.Font = new Font("Arial", 12F, FontStyle.Bold);
+            this.loading_label.ForeColor = Color.FromArgb(224, 224, 224);
+            this.loading_label.Location = new Point(310, 450);
+            this.loading_label.Size = new Size(180, 50);
             this.loading_label.Text = "Loading . . .";
-            this.loading_label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.loading_label.TextAlign = ContentAlignment.MiddleCenter;
             this.loading_label.Visible = false;
 
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.BackColor = System.Drawing.Color.Black;
+            this.AutoScaleMode = AutoScaleMode.None;
+            this.BackColor = Color.Black;
             this.BackgroundImage = global::AppCtrl.Properties.Resources.back;
-            this.ClientSize = new System.Drawing.Size(800, 600);
+            this.ClientSize = new Size(800, 600);
             this.Controls.Add(this.loading_label);
             this.Controls.Add(this.env);
             this.Controls.Add(this.calib);
@@ -168,10 +168,10 @@ namespace AppCtrl
             this.Controls.Add(this.Title);
             this.DoubleBuffered = true;
             // Unlike the other screens it keeps its frame: closing it ends the program.
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.Name = "topMenu";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Projector Calibration Software";
             this.ResumeLayout(false);
             this.PerformLayout();
