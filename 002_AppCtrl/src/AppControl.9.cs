@@ -166,7 +166,7 @@ namespace AppCtrl
                     error_code = ErrorCode.NOT_SETCOMMAND;
                 }
 
-                if (error_code == ErrorCode.NULL)       //エラー無し
+                if (error_code == ErrorCode.SUCCESS)    //エラー無し
                 {
                     // Setting i to TRIALNUM ends the retry loop after the current pass;
                     // process_type stays DO so the caller carries on.
@@ -366,7 +366,7 @@ namespace AppCtrl
                         error_code = ErrorCode.NOT_SETCOMMAND;
                     }
 
-                    if (error_code == ErrorCode.NULL)       //エラー無し
+                    if (error_code == ErrorCode.SUCCESS)    //エラー無し
                     {
                         j = TRIALNUM;
                         process_type = ProcessType.DO; //終了

@@ -53,6 +53,12 @@ namespace ProjectorStub
             return ((IPEndPoint)listener.LocalEndpoint).Port;
         }
 
+        //--- what the projector holds under a key (null: nothing)
+        public byte[] this[string key]
+        {
+            get { lock (state) return state.ContainsKey(key) ? state[key] : null; }
+        }
+
         public void Stop()
         {
             listener.Stop();
