@@ -42,9 +42,9 @@ namespace AppCtrl
 
             // コンパチブルモードへセット
             setToCompatible();
-            // setToCompatible reports failure through process_type. Any value other than TOP means
+            // setToCompatible reports failure through process_type. Any value other than DO means
             // the projector is not in compatible mode, so no read command may be sent.
-            if (process_type != ProcessType.TOP)
+            if (process_type != ProcessType.DO)
             {
                 return;
             }
@@ -55,8 +55,8 @@ namespace AppCtrl
 
             int loopMax;
 
-            // Type 0 reads 40 blocks and every other type reads 32. With 256 per block that is
-            // 10240 or 8192 slots, and the L2PROLUT_LENGTH check below still limits every store.
+            // Type 0 reads 40 blocks and every other type reads 32. With 128 entries per block that is
+            // 5120 or 4096 slots, and the L2PROLUT_LENGTH check below still limits every store.
             switch (type)
             {
                 // Panel1のLUT
@@ -242,23 +242,23 @@ namespace AppCtrl
                                                             // Entries at or beyond L2PROLUT_LENGTH are dropped,
                                                             // so the last block can come back longer than the
                                                             // table without an out-of-range write.
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                // The first byte is the high byte, so bytes 0x12 and
-                                                                // 0x34 give 0x1234. Block 2 with addr 10 lands in
-                                                                // slot 2 * 256 + 5 = 517.
-                                                                l2proRed_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                // The first byte is the low byte, as writeEachLutToSAX sends it, so bytes 0x34 and
+                                                                // 0x12 give 0x1234. Block 2 with addr 10 lands in
+                                                                // slot (2 * 256 + 10) / 2 = 261.
+                                                                l2proRed_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2proRed[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2proRed[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                     }
@@ -266,20 +266,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2ipRed_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2ipRed_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2ipRed[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2ipRed[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                     }
@@ -287,20 +287,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                p1Red_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                p1Red_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                p1Red[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                p1Red[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                     }
@@ -315,20 +315,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2proGreen_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2proGreen_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2proGreen[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2proGreen[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                     }
@@ -336,20 +336,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2ipGreen_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2ipGreen_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2ipGreen[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2ipGreen[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                     }
@@ -357,20 +357,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                p1Green_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                p1Green_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                p1Green[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                p1Green[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                     }
@@ -386,20 +386,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2proBlue_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2proBlue_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2proBlue[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2proBlue[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                     }
@@ -407,20 +407,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2ipBlue_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2ipBlue_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2ipBlue[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2ipBlue[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                     }
@@ -428,20 +428,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                p1Blue_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                p1Blue_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                p1Blue[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                p1Blue[((lutBlock * 256) + addr) >> 1] = (ushort)((byte2 << 8) + byte1);
                                                             }
                                                         }
                                                     }
@@ -607,7 +607,7 @@ namespace AppCtrl
         {
             // コンパチブルモードへセット
             setToCompatible();
-            if (process_type != ProcessType.TOP)
+            if (process_type != ProcessType.DO)
             {
                 return;
             }
@@ -787,22 +787,22 @@ namespace AppCtrl
                                                         // are not stored.
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                // Big-endian pairing: slot lutBlock * 256 + addr / 2
+                                                                // Big-endian pairing, as writeEachLutToSAX_ZEUS sends it: slot (lutBlock * 256 + addr) / 2
                                                                 // gets rcvData[addr] in the high byte.
-                                                                l2proRed_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2proRed_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2proRed[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2proRed[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                     }
@@ -810,20 +810,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2ipRed_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2ipRed_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2ipRed[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2ipRed[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                     }
@@ -831,20 +831,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                p1Red_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                p1Red_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                p1Red[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                p1Red[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                     }
@@ -859,20 +859,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2proGreen_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2proGreen_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2proGreen[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2proGreen[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                     }
@@ -880,20 +880,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2ipGreen_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2ipGreen_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2ipGreen[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2ipGreen[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                     }
@@ -901,20 +901,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                p1Green_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                p1Green_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                p1Green[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                p1Green[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                     }
@@ -930,20 +930,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2proBlue_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2proBlue_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2proBlue[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2proBlue[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                     }
@@ -951,20 +951,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2ipBlue_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2ipBlue_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2ipBlue[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                l2ipBlue[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                     }
@@ -972,20 +972,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                p1Blue_backup[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                p1Blue_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if (((lutBlock * 256) + addr) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
                                                             {
                                                                 ushort byte1 = (ushort)rcvData[addr];
                                                                 ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                p1Blue[(lutBlock * 256) + (addr >> 1)] = (ushort)((byte1 << 8) + byte2);
+                                                                p1Blue[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                     }

@@ -208,7 +208,7 @@ namespace AppCtrl
                     // falls into NOT_RESPONSE.
                     rcv_status = -1;
                     // Each step is tried up to TRIALNUM times. Setting trial to TRIALNUM ends the
-                    // attempts early once error_code is NULL.
+                    // attempts early once error_code is SUCCESS.
                     for (int trial = 0; trial < this.TRIALNUM; trial++)
                     {
                         // The timer is started before the command goes out so that a reply that
@@ -325,8 +325,8 @@ namespace AppCtrl
                             }
                             this.error_code = ErrorCode.NOT_SETCOMMAND;
                         }
-                        // NULL is the only code that ends this retry loop early and sets DO.
-                        if (this.error_code == ErrorCode.NULL)
+                        // SUCCESS is the only code that ends this retry loop early and sets DO.
+                        if (this.error_code == ErrorCode.SUCCESS)
                         {
                             trial = this.TRIALNUM;
                             this.process_type = ProcessType.DO;
@@ -478,7 +478,7 @@ namespace AppCtrl
                                 }
                                 this.error_code = ErrorCode.NOT_SETCOMMAND;
                             }
-                            if (this.error_code == ErrorCode.NULL)
+                            if (this.error_code == ErrorCode.SUCCESS)
                             {
                                 trial = this.TRIALNUM;
                                 this.process_type = ProcessType.DO;
@@ -830,7 +830,7 @@ namespace AppCtrl
                         }
                         this.error_code = ErrorCode.NOT_SETCOMMAND;
                     }
-                    if (this.error_code == ErrorCode.NULL)
+                    if (this.error_code == ErrorCode.SUCCESS)
                     {
                         trial = this.TRIALNUM;
                         this.process_type = ProcessType.DO;
@@ -975,7 +975,7 @@ namespace AppCtrl
                             }
                             this.error_code = ErrorCode.NOT_SETCOMMAND;
                         }
-                        if (this.error_code == ErrorCode.NULL)
+                        if (this.error_code == ErrorCode.SUCCESS)
                         {
                             trial = this.TRIALNUM;
                             this.process_type = ProcessType.DO;

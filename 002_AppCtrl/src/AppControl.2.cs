@@ -504,8 +504,6 @@ namespace AppCtrl
         /* ============================ Get Version ==================================== */
         public void getVersion()
         {
-            // This query runs in whatever mode is current; no mode switch comes before it, and
-            // reconnects below use GENERALMODE.
             rcv_status = -1;
 
             for (int num = 0; num < TRIALNUM; num++)
@@ -626,8 +624,6 @@ namespace AppCtrl
                 {
                     for (int con_num = 0; con_num < CONNECT_TRIALNUM; con_num++)
                     {
-                        // Reconnects for this and the later queries use GENERALMODE, not
-                        // CEDIAMODE.
                         this.initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -1049,8 +1045,6 @@ namespace AppCtrl
                 {
                     for (int con_num = 0; con_num < CONNECT_TRIALNUM; con_num++)
                     {
-                        // The projector was put in CEDIA mode above, but reconnects here use
-                        // GENERALMODE.
                         this.initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
 

@@ -217,8 +217,6 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        // The get methods reconnect in CEC mode, while the set methods reconnect
-                        // in LAN mode.
                         initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;

@@ -29,6 +29,7 @@ namespace AppCtrl
             // refuse in any other mode), so the mode is switched first and switched back to CEDIA
             // at the end.
             setToCompatible();
+            if (process_type != ProcessType.DO) return;
             // Each pass starts the timeout timer, sends one command and waits for the receive side
             // to clear rcv_flag. Success ends the loop through i = TRIALNUM; an error reply or a
             // timeout ends it at once without a retry; a lost or silent link is rebuilt and the
@@ -181,6 +182,7 @@ namespace AppCtrl
         {
 
             setToCompatible();
+            if (process_type != ProcessType.DO) return;
             // Reset so a stale status from a previous command is not read if the receive side does
             // not set one.
             rcv_status = -1;
@@ -384,6 +386,7 @@ namespace AppCtrl
         {
 
             setToCompatible();
+            if (process_type != ProcessType.DO) return;
             rcv_status = -1;
             for (int i = 0; i < TRIALNUM; i++)
             {
@@ -784,6 +787,7 @@ namespace AppCtrl
             blue = green = red = 0;
 
             setToCompatible();
+            if (process_type != ProcessType.DO) return;
             rcv_status = -1;
             for (int i = 0; i < TRIALNUM; i++)
             {
@@ -950,6 +954,7 @@ namespace AppCtrl
         {
 
             setToCompatible();
+            if (process_type != ProcessType.DO) return;
             rcv_status = -1;
             for (int i = 0; i < TRIALNUM; i++)
             {
@@ -1173,6 +1178,7 @@ namespace AppCtrl
             }
 
             setToCompatible();
+            if (process_type != ProcessType.DO) return;
             rcv_status = -1;
             for (int i = 0; i < TRIALNUM; i++)
             {

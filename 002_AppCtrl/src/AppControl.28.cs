@@ -67,6 +67,7 @@ namespace AppCtrl
 			// The bank write runs in compatible mode. setToCEDIA runs only when the retry loop
 			// ends normally; every early return leaves the link in compatible mode.
 			setToCompatible();
+			if (process_type != ProcessType.DO) return;
 
 			rcv_status = -1;
 			for(int k=0; k<TRIALNUM; k++){

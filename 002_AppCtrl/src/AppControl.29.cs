@@ -145,9 +145,6 @@ namespace AppCtrl
                 }
                 else if (this.error_code == ErrorCode.DISCONNECT)
                 {
-                    // After a disconnect this method reconnects in ELEVA3D mode, not CEDIA. The
-                    // next trial calls setToCEDIA only once before the loop, so getDSBC relies on
-                    // the mode being CEDIA again.
                     for (int x = 0; x < this.CONNECT_TRIALNUM; x++)
                     {
                         this.initNetwork(CmdProc.CommandMode.CEDIA);
@@ -981,8 +978,6 @@ namespace AppCtrl
                 {
                     for (int x = 0; x < this.CONNECT_TRIALNUM; x++)
                     {
-                        // Reconnects in ELEVA3D mode, which leaves setLL unable to send on the
-                        // next trial.
                         this.initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
@@ -1194,8 +1189,6 @@ namespace AppCtrl
                 {
                     for (int x = 0; x < this.CONNECT_TRIALNUM; x++)
                     {
-                        // Reconnects in ELEVA3D mode. No setToCEDIA runs inside the loop
-                        // afterwards.
                         this.initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)

@@ -415,9 +415,6 @@ namespace AppCtrl
 					// 再トライ　ネットワーク接続
 					for(int j=0; j<CONNECT_TRIALNUM; j++)
 					{
-						// This method and the PMAF/PMAT reads reconnect in IP_SCTP mode. The set
-						// methods reconnect in CEDIA mode. setToCEDIA runs only once, before the
-						// loop.
 						initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
 						System.Threading.Thread.Sleep( WAIT_TIME);
 

@@ -63,8 +63,7 @@ namespace AppCtrl
                     error_code = ErrorCode.NOT_SETCOMMAND;
                 }
 
-                // error_code 0 is ErrorCode.NULL, which this method never assigns, so SUCCESS
-                // reaches recoverNetwork and the process ends without a true result.
+                // error_code 0 is ErrorCode.SUCCESS; only a matching reply ends with true.
                 if (error_code == 0)
                 {
                     if (matched)
@@ -123,8 +122,7 @@ namespace AppCtrl
                     error_code = ErrorCode.NOT_SETCOMMAND;
                 }
 
-                // error_code 0 is ErrorCode.NULL, which this method never assigns, so a reply that
-                // came back correctly still falls through to recoverNetwork.
+                // error_code 0 is ErrorCode.SUCCESS; only a matching setting ends with true.
                 if (error_code == 0)
                 {
                     // The reply value is a little-endian 16-bit number in bytes 6 and 7, so
@@ -250,8 +248,7 @@ namespace AppCtrl
                     error_code = ErrorCode.NOT_SETCOMMAND;
                 }
 
-                // Only error_code 0 (ErrorCode.NULL) ends the loop as done; SUCCESS from
-                // DATA_COMPLETE goes through recoverNetwork like an error.
+                // error_code 0 is ErrorCode.SUCCESS, reached when the data is stored (PARAM_VAL).
                 if (error_code == 0)
                 {
                     process_type = ProcessType.DO;

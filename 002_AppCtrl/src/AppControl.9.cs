@@ -464,9 +464,6 @@ namespace AppCtrl
                                 byte[] array = new byte[rcvLength];
                                 for (int j = 0; j < rcvLength; j++) { array[j] = rcvData[j]; }
                                 profile_name = Encoding.ASCII.GetString(array);
-                                // SUCCESS falls through to the final branch below, which returns
-                                // with CLOSE and skips setToCEDIA, so the name is returned with
-                                // the projector still in compatible mode.
                                 error_code = ErrorCode.SUCCESS;
                                 break;
                             }
@@ -485,7 +482,7 @@ namespace AppCtrl
                 }
 
 
-                if (error_code == ErrorCode.NULL)       //エラー無し
+                if (error_code == ErrorCode.SUCCESS)    //エラー無し
                 {
                     i = TRIALNUM;
                     process_type = ProcessType.DO; //終了
@@ -597,7 +594,7 @@ namespace AppCtrl
                     error_code = ErrorCode.NOT_SETCOMMAND;
                 }
 
-                if (error_code == ErrorCode.NULL)       //エラー無し
+                if (error_code == ErrorCode.SUCCESS)    //エラー無し
                 {
                     i = TRIALNUM;
                     process_type = ProcessType.DO; //終了

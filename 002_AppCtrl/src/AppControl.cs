@@ -45,8 +45,8 @@ namespace AppCtrl
         public const int GSTEP_ORIGIN = 20;                 //step data number for origin step
         public const int GSTEP_33 = 33;                     //step data number for 3.3 step
         public const int GstepCommand = 17;                 //grid step of 3D LUT
-        private const int MIN_CL = -16;                     //color offset lower limit
-        private const int MAX_CL = 16;                      //color offset upper limit
+        private const int MIN_CL = -32;                     //color offset lower limit
+        private const int MAX_CL = 32;                      //color offset upper limit
         private const double Xnorm = 0.95047;               //D65 white X
         private const double Znorm = 1.08883;               //D65 white Z
         private const string language_en = "AppCtrl.Properties.Resource_en";

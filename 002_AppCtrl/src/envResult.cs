@@ -1108,6 +1108,8 @@ namespace AppCtrl
                 // "HDR" is sent as the same code as "Stage", since setOSDVal shows code "04" as
                 // "HDR" on ZEUS_Z1.
                 case "HDR": Program.mainCtrl.envOriginParam.pictureMode = param04; break;
+                case "HDR10": Program.mainCtrl.envOriginParam.pictureMode = param04; break;
+                case "HLG": Program.mainCtrl.envOriginParam.pictureMode = param14; break;
                 default: Program.mainCtrl.envOriginParam.pictureMode = param0C; break;
             }
 

@@ -7,8 +7,8 @@ namespace AppCtrl
 {
     /// <summary>
     /// Top menu. Calibration connects to the projector and identifies it (PJ_Type, OkVersionKai,
-    /// which setTarget and doCalib branch on), then opens SetItem. Environment correction opens
-    /// envResult, which connects on its own. The other screens show this form again when they end.
+    /// which setTarget, doCalib and envResult branch on), then opens SetItem, or envResult for
+    /// environment correction. The other screens show this form again when they end.
     /// </summary>
     public class topMenu : Form
     {
@@ -19,6 +19,7 @@ namespace AppCtrl
         /// second click meanwhile is ignored.
         /// </summary>
         bool click_flag;
+        bool toEnv;
         Thread connectThread;
 
         private Label Title;
@@ -74,11 +75,12 @@ namespace AppCtrl
                 MessageBox.Show(this, Program.mainCtrl.rm.GetString("str_error_1"), Program.mainCtrl.rm.GetString("str_title_message1"), MessageBoxButtons.OK);
                 return;
             }
-            SetItem form = new SetItem();
+            Form form = toEnv ? (Form)new envResult() : new SetItem();
             form.Visible = true;
             form.ShowInTaskbar = true;
-            this.Visible = false;
+            // ShowInTaskbar re-creates the window, which Mono shows again, so it comes first.
             this.ShowInTaskbar = false;
+            this.Visible = false;
         }
         #endregion
 
@@ -87,6 +89,7 @@ namespace AppCtrl
         {
             if (click_flag) return;
             click_flag = true;
+            toEnv = sender == env;
             loading_label.Visible = true;
             connectThread = new Thread(new ThreadStart(this.doConnect));
             connectThread.IsBackground = true;
@@ -95,12 +98,7 @@ namespace AppCtrl
 
         private void env_MouseUp(object sender, MouseEventArgs e)
         {
-            if (click_flag) return;
-            envResult form = new envResult();
-            form.Visible = true;
-            form.ShowInTaskbar = true;
-            this.Visible = false;
-            this.ShowInTaskbar = false;
+            calib_MouseUp(sender, e);
         }
         #endregion
 

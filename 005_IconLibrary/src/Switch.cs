@@ -28,12 +28,14 @@ namespace Icon_Library
         protected override void OnMouseEnter(EventArgs e) { changeImageType(ImageType.SW_UPON); base.OnMouseEnter(e); }
         protected override void OnMouseLeave(EventArgs e) { changeImageType(ImageType.NORMAL); base.OnMouseLeave(e); }
 
-        //--- 2 Back, 3/7 Start, 5 Top, 6 Stop, 16 Cancel, 17 OK ---
+        //--- 0 Calibration, 1 Environment, 2 Back, 3/7 Start, 5 Top, 6 Stop, 16 Cancel, 17 OK ---
         string caption()
         {
             bool ja = (lang == 1);
             switch (swType)
             {
+                case 0: return ja ? "キャリブレーション" : "Calibration";
+                case 1: return ja ? "環境光補正" : "Environment";
                 case 2: return ja ? "戻る" : "Back";
                 case 3: case 7: return ja ? "スタート" : "Start";
                 case 5: return ja ? "トップ" : "Top";

@@ -53,10 +53,11 @@ namespace ProjectorStub
             return ((IPEndPoint)listener.LocalEndpoint).Port;
         }
 
-        //--- what the projector holds under a key (null: nothing)
+        //--- what the projector holds under a key (null: nothing); tests set or drop what it holds
         public byte[] this[string key]
         {
             get { lock (state) return state.ContainsKey(key) ? state[key] : null; }
+            set { lock (state) if (value == null) state.Remove(key); else state[key] = value; }
         }
 
         public void Stop()
