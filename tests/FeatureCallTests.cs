@@ -78,13 +78,17 @@ public class FeatureCallTests
     }
 
     [Fact]
-    public void AutoTrans_TurnsHdrModesOffAndBack()
+    public void AutoTrans_TakenOffAndBack()
     {
         using (var s = new PjSession())
         {
             var c = s.Ctrl;
-            c.setHDR10PictureMode(3);
-            c.NotAutoTrans();
+            c.setAutoTrans(2, 1); c.setAutoTrans(0x0A, 2); c.setHDR10PictureMode(3);
+            c.getModelType(); c.getVersion();                      // 3.20: takes auto transition off
+            Assert.Equal("0 00", Held(s, "PM CT") + " " + Held(s, "PM PR"));
+            c.BackAutoTrans();
+            Assert.Equal("2 0A", Held(s, "PM CT") + " " + Held(s, "PM PR"));
+            c.OkVersionKai = false; c.NotAutoTrans();
             Assert.Equal("0", Held(s, "IS HD"));
             c.BackAutoTrans();
             Assert.Equal("3", Held(s, "IS HD"));

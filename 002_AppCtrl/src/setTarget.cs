@@ -5312,9 +5312,9 @@ namespace AppCtrl
             click_flag = true;
 
             doCalib doCalib = new doCalib();
-            doCalib.Visible = true;
+            doCalib.ShowInTaskbar = true;   // first: on Mono it re-creates a shown window, which runs Load again
 
-            doCalib.ShowInTaskbar = true;
+            doCalib.Visible = true;
 
             // まだ数回に一度くらいはプラガド位置が崩れるので。。。
             this.Visible = false;
