@@ -17,15 +17,15 @@ public class CalibrationTests
     static string UseReadings(string[] lines)
     {
         string f = Path.Combine(Path.GetTempPath(), "calib_readings.txt");
-        if (lines != null) File.WriteAllLines(f, lines); else File.Delete(f);
+        File.WriteAllLines(f, lines);
         Environment.SetEnvironmentVariable("COLORIMETER_READINGS", f);
         return f;
     }
 
-    static void Measure(AppControl c, double[] to, int i, double scale)
+    static void Measure(AppControl c, double[] to, int i)
     {
         c.getValue(0, AppControl.measureType.BACK_XYZ);
-        if (to != null) to[i] = c.Y_val / 1000 * scale;
+        if (to != null) to[i] = c.Y_val / 1000;
     }
 
     static int Reg(ProjectorStub.Projector pj, int adrs)
@@ -50,7 +50,7 @@ public class CalibrationTests
             // 0: log before
             c.setSaxPattern(0, true); c.setToCompatible();
             double[] grey = new double[15];
-            for (int i = 0; i < 15; i++) { c.logCalib(i); Measure(c, grey, i, 1); }
+            for (int i = 0; i < 15; i++) { c.logCalib(i); Measure(c, grey, i); }
             c.setToCEDIA(); c.setSaxPattern(0, false);
             Assert.Equal(AppControl.ProcessType.DO, c.process_type);
             for (int i = 7; i < 15; i++) Assert.True(grey[i] > grey[i - 1]);
@@ -58,10 +58,10 @@ public class CalibrationTests
             int n = c.startCalib();
             Assert.Equal(9, n);
             for (int i = 0; i < 3; i++)
-                for (int j = 0; j < n; j++) { c.gammaCalib(i, j); Measure(c, new[] { c.measureVal_GR, c.measureVal_GG, c.measureVal_GB }[i], j, 1); }
+                for (int j = 0; j < n; j++) { c.gammaCalib(i, j); Measure(c, new[] { c.measureVal_GR, c.measureVal_GG, c.measureVal_GB }[i], j); }
             for (int i = 0; i < 4; i++)
             {
-                c.colorCalib(i); Measure(c, c.measureVal_CY, i, 1);
+                c.colorCalib(i); Measure(c, c.measureVal_CY, i);
                 c.measureVal_CX[i] = c.X_val / 1000; c.measureVal_CZ[i] = c.Z_val / 1000;
             }
             c.stopCalib();
@@ -182,10 +182,10 @@ public class CalibrationTests
             string f = UseReadings(new[] { "1 2 3" });
             c.sensor_type = AppControl.SensorType.SPYDER5;
             c.initSensor();
-            Measure(c, null, 0, 1);
+            Measure(c, null, 0);
             Assert.Equal(2, c.Y_val / 1000, 6);
             File.Delete(f);
-            Measure(c, null, 0, 1);
+            Measure(c, null, 0);
             Assert.Equal(-1, c.Y_val);
             c.shutDownSensor();
             c.sensor_type = AppControl.SensorType.SPYDER5;

@@ -68,8 +68,8 @@ namespace AppCtrl
 
             click_flag = true;
             setTarget form = new setTarget();
-            form.Visible = true;
             form.ShowInTaskbar = true;
+            form.Visible = true;
             this.Visible = false;
             this.ShowInTaskbar = false;
             this.Close();

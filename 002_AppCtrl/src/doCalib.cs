@@ -675,8 +675,8 @@ namespace AppCtrl
 		{
 			resultCalib form = new resultCalib();
 
-			form.Visible = true;
 			form.ShowInTaskbar = true;
+			form.Visible = true;
 			Visible = false;
 			ShowInTaskbar = false;
 

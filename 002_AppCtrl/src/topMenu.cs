@@ -76,9 +76,10 @@ namespace AppCtrl
                 return;
             }
             Form form = toEnv ? (Form)new envResult() : new SetItem();
-            form.Visible = true;
+            // ShowInTaskbar re-creates a shown window (Load runs again) and Mono shows a hidden
+            // one again, so it comes first.
             form.ShowInTaskbar = true;
-            // ShowInTaskbar re-creates the window, which Mono shows again, so it comes first.
+            form.Visible = true;
             this.ShowInTaskbar = false;
             this.Visible = false;
         }
