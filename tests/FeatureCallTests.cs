@@ -83,6 +83,7 @@ public class FeatureCallTests
         using (var s = new PjSession())
         {
             var c = s.Ctrl;
+            s.Pj["PM AF"] = Encoding.ASCII.GetBytes("00");      // auto transition turns the profile Off
             c.setAutoTrans(2, 1); c.setAutoTrans(0x0A, 2); c.setHDR10PictureMode(3);
             c.getModelType(); c.getVersion();                      // 3.20: takes auto transition off
             Assert.Equal("0 00", Held(s, "PM CT") + " " + Held(s, "PM PR"));

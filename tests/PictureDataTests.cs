@@ -108,7 +108,7 @@ public class PictureDataTests
             Assert.True(c.openColorProfile(f, ref h));
             Assert.Equal(Ramp(4913, 7), c.l2proBlue);
 
-            c.initCalib(); c.measureVal_GG[3] = 1.5; c.measureVal_CZ[0] = 0.25;
+            c.gammaCalibType = 0; c.initCalib(); c.measureVal_GG[3] = 1.5; c.measureVal_CZ[0] = 0.25;
             c.changeHeaderToBytes(c.h_calibLog, ref h);
             Assert.True(c.saveCalibLog(f, h));
             double[][] v = new double[6][]; for (int i = 0; i < 6; i++) v[i] = new double[i < 3 ? 20 : 4];

@@ -1139,7 +1139,7 @@ namespace AppCtrl
 
             // コンパチブルモードへセット
             setToCompatible();
-            if (process_type != ProcessType.TOP)
+            if (process_type != ProcessType.DO)
             {
                 return;
 

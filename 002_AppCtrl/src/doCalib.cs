@@ -1428,7 +1428,7 @@ namespace AppCtrl
                         // The current test pattern state is saved so it can be written back. -1
                         // means nothing has been saved.
                         Program.mainCtrl.getCMSRegister(TEST_PATTERN_ZEUS, out temp);						//テストパターン状態を取得
-						test_pattern_status_before = temp;
+						if(test_pattern_status_before == -1) test_pattern_status_before = temp;	// a run restarted after Stop keeps the state before
 
 						//ダイナミックコントラスト停止
 						if(-1 == Program.mainCtrl.dynamic_ctrl_status_before){			//保持が空なら退避
@@ -1684,7 +1684,7 @@ namespace AppCtrl
 								if(!Int32.TryParse(str1, System.Globalization.NumberStyles.AllowHexSpecifier, null, out convert)){
 									convert = 0;
 								}
-								lamp_power_status_before = convert;
+								if(lamp_power_status_before == -1) lamp_power_status_before = convert;	// kept after Stop
 							}
 							// Lamp power is forced to ASCII "1" for the colour measurements, and
 							// the change is sent with parameter group 6.
@@ -2181,7 +2181,7 @@ namespace AppCtrl
 						System.Threading.Thread.Sleep(50);
 						//テストパターン状態を取得
 						Program.mainCtrl.getCMSRegister(TEST_PATTERN_ZEUS, out temp);	
-						test_pattern_status_before = temp;
+						if(test_pattern_status_before == -1) test_pattern_status_before = temp;	// a run restarted after Stop keeps the state before
 
 						//NX9対応
 						if (Program.mainCtrl.PJ_Type == ProjectorType.NX9 ||
