@@ -13,7 +13,7 @@ namespace Icon_Library
         public enum MenuName { PICTURE_MODE, COLOR_PROF, COLOR_TEMP, GAMMAMODE, GAMMAMODE_HDR, CM_DRIVE,
             LAMP_POWER, CINEMA_FILTER, GAMMACAL, CONTENTS_ALLBIT, CONTENTS_ONLYSDR }
         static readonly string[] names = { "Picture Mode", "Color Profile", "Color Temp.", "Gamma", "Gamma (HDR)",
-            "C.M.D.", "Lamp Power", "Cinema Filter", "Gamma Calib.", "Content Type", "Content Type" };
+            "C.M.D.", "Lamp Power", "Cinema Filter", "Gamma Calib.", "All Contents", "Content Type" };
 
         MenuName menu;
         string winText;
