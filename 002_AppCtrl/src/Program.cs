@@ -25,5 +25,26 @@ namespace AppCtrl
 
             mainCtrl.saveInitParameter();
         }
+
+        /// <summary>
+        /// Closes the link and the sensor, shows the top menu again and closes the screen.
+        /// </summary>
+        public static void backToTop(Form from)
+        {
+            if (mainCtrl.OkNetWork)
+            {
+                mainCtrl.shutDownNetwork();
+            }
+            if (mainCtrl.OkConnectSensor)
+            {
+                mainCtrl.shutDownSensor();
+            }
+            mainCtrl.focusForm = 0;
+            topMenu.Visible = true;
+            topMenu.ShowInTaskbar = true;
+            from.Visible = false;
+            from.ShowInTaskbar = false;
+            from.Close();
+        }
     }
 }

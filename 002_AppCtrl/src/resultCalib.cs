@@ -133,21 +133,7 @@ namespace AppCtrl
         {
             if (click_flag) return;
             click_flag = true;
-
-            if (Program.mainCtrl.OkNetWork)
-            {
-                Program.mainCtrl.shutDownNetwork();
-            }
-            if (Program.mainCtrl.OkConnectSensor)
-            {
-                Program.mainCtrl.shutDownSensor();
-            }
-            Program.mainCtrl.focusForm = 0;
-            Program.topMenu.Visible = true;
-            Program.topMenu.ShowInTaskbar = true;
-            this.Visible = false;
-            this.ShowInTaskbar = false;
-            this.Close();
+            Program.backToTop(this);
         }
 
         private void totop_MouseEnter(object sender, EventArgs e)

@@ -15,12 +15,11 @@ namespace AppCtrl
         private delegate void delegateOpenSetItem();
 
         /// <summary>
-        /// Set on a Calibration click and cleared when the connect thread has finished, so a
-        /// second click meanwhile is ignored.
+        /// Set on a click and cleared when the connect thread has finished, so a second click
+        /// meanwhile is ignored.
         /// </summary>
         bool click_flag;
         bool toEnv;
-        Thread connectThread;
 
         private Label Title;
         private PictureBox topLine;
@@ -86,20 +85,18 @@ namespace AppCtrl
         #endregion
 
         #region Form Events
-        private void calib_MouseUp(object sender, MouseEventArgs e)
+        /// <summary>
+        /// Both buttons connect and identify the projector; env goes on to envResult.
+        /// </summary>
+        private void route_MouseUp(object sender, MouseEventArgs e)
         {
             if (click_flag) return;
             click_flag = true;
             toEnv = sender == env;
             loading_label.Visible = true;
-            connectThread = new Thread(new ThreadStart(this.doConnect));
+            Thread connectThread = new Thread(new ThreadStart(this.doConnect));
             connectThread.IsBackground = true;
             connectThread.Start();
-        }
-
-        private void env_MouseUp(object sender, MouseEventArgs e)
-        {
-            calib_MouseUp(sender, e);
         }
         #endregion
 
@@ -137,14 +134,14 @@ namespace AppCtrl
             this.calib.Location = new Point(250, 230);
             this.calib.Size = new Size(300, 60);
             this.calib.SwitchType = 0;
-            this.calib.MouseUp += new MouseEventHandler(this.calib_MouseUp);
+            this.calib.MouseUp += new MouseEventHandler(this.route_MouseUp);
 
             this.env.Cursor = Cursors.Hand;
             this.env.Language = 0;
             this.env.Location = new Point(250, 330);
             this.env.Size = new Size(300, 60);
             this.env.SwitchType = 1;
-            this.env.MouseUp += new MouseEventHandler(this.env_MouseUp);
+            this.env.MouseUp += new MouseEventHandler(this.route_MouseUp);
 
             this.loading_label.BorderStyle = BorderStyle.FixedSingle;
             this.loading_label.Font = new Font("Arial", 12F, FontStyle.Bold);

@@ -23,29 +23,25 @@ namespace ColorimeterDriver
         bool open;
         int line;
         double[] data;
-        Model model;
-        bool led;
 
         static string Path() { return Environment.GetEnvironmentVariable("COLORIMETER_READINGS"); }
 
         public int Open(Model m)
         {
             if (!File.Exists(Path())) return ERR_NO_DEVICE;
-            model = m; open = true; line = 0; data = null;
+            open = true; line = 0; data = null;
             return OK;
         }
 
         public int Close()
         {
-            open = false; led = false; data = null;
+            open = false; data = null;
             return OK;
         }
 
         public int SetLed(bool on)
         {
-            if (!open) return ERR_NOT_OPEN;
-            led = on;
-            return OK;
+            return open ? OK : ERR_NOT_OPEN;
         }
 
         //--------------------------------------
