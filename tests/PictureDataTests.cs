@@ -21,8 +21,10 @@ public class PictureDataTests
             c.jpd_param.pmgt = B("04"); c.setJPD(T.GT);            // a custom gamma: its tables are read too
             c.jpd_param.pmpm = B("0C"); c.setJPD(T.PM); c.getPctAdjParam(0);
             c.setPMAdjustName(0, B("Cinema    "));
+            s.Pj["PM DI"] = B("1"); s.Pj["PM LL"] = B("1"); s.Pj["PM LA"] = B("0A0B"); s.Pj["PM CM"] = B("2");
             c.getJPD(ref c.jpd_param);
             Assert.Equal(512, c.jpd_param.pmdr.Length);
+            Assert.Equal("0A0B", S(c.jpd_param.pmla)); Assert.Equal("2", S(c.jpd_param.pmcm));   // DI and LL held: LA and CM still read
             Assert.Equal("Cinema    ", S(c.jpd_param.pmux));
             Assert.True(c.savePictureData(f));
             c.jpd_param.pmbr = B("0012"); c.setJPD(T.BR);
@@ -84,6 +86,10 @@ public class PictureDataTests
             c.setToCompatible(); for (int b = 0; b < 32; b++) c.writeEachLutToSAX(2, false, 1, b);
             Array.Clear(c.p1Green, 0, 4096); c.readLutFromSAX(2, true);
             Assert.Equal(Ramp(4096, 5), c.p1Green_backup);
+            Ramp(4913, 7).CopyTo(c.l2proBlue, 0);                    // l2pro goes as 4-byte words, 64 entries a block
+            c.setToCompatible(); for (int b = 0; b < 40; b++) c.writeEachLutToSAX(0, false, 2, b);
+            Array.Clear(c.l2proBlue, 0, 4913); c.readLutFromSAX(0, false);
+            Assert.Equal(new ArraySegment<ushort>(Ramp(4913, 7), 0, 2560), new ArraySegment<ushort>(c.l2proBlue, 0, 2560));
             c.setToCompatible(); Assert.True(c.importEachP1ToSPIROM(1, 3, true, 1));
 
             c.backUpM2ToFile(0);
@@ -126,12 +132,14 @@ public class PictureDataTests
         {
             var c = s.Ctrl; string f = Path.GetTempFileName();
             c.getModelType();
-            s.Pj["PM BR"] = null;                                   // an item this projector does not hold
+            s.Pj["PM BR"] = null; s.Pj["PM OG"] = null; s.Pj["PM OB"] = null;   // items this projector does not hold
             c.getJPD(ref c.jpd_param);
             Assert.Equal(AppControl.ProcessType.DO, c.process_type);
             Assert.Null(c.jpd_param.pmbr); Assert.NotNull(c.jpd_param.pmcn);
             c.savePictureData(f); c.openPictureData(f); File.Delete(f);
             Assert.Null(c.jpd_param.pmbr); Assert.False(c.checkSetEnable(T.BR, true, true, true));
+            Assert.True(c.checkSetEnable(T.OR, true, true, true));                 // OG and OB go by their own data, not OR's
+            Assert.False(c.checkSetEnable(T.OG, true, true, true)); Assert.False(c.checkSetEnable(T.OB, true, true, true));
 
             s.Pj["SE1 ????"] = null;
             c.setToCompatible();

@@ -772,7 +772,7 @@ namespace AppCtrl
                                 case 0:
                                     // rcvData[] ... LUTの値が入っている 受信したLUTの値(rcvData)を保存
 
-                                    for (int addr = 0; addr < rcvLength; addr = addr + 2)
+                                    for (int addr = 0; addr < rcvLength; addr = addr + (type == 0 ? 4 : 2))
                                     {
                                         switch (color)
                                         {
@@ -787,22 +787,23 @@ namespace AppCtrl
                                                         // are not stored.
                                                         if (backup == true)
                                                         {
-                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 2) < L2PROLUT_LENGTH)
                                                             {
-                                                                ushort byte1 = (ushort)rcvData[addr];
-                                                                ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                // Big-endian pairing, as writeEachLutToSAX_ZEUS sends it: slot (lutBlock * 256 + addr) / 2
-                                                                // gets rcvData[addr] in the high byte.
-                                                                l2proRed_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
+                                                                ushort byte1 = (ushort)rcvData[addr + 1];
+                                                                ushort byte2 = (ushort)rcvData[addr + 2];
+                                                                // writeEachLutToSAX_ZEUS sends each entry as a 4-byte word, the value times 256,
+                                                                // most significant byte first: slot (lutBlock * 256 + addr) / 4 gets
+                                                                // rcvData[addr + 1] in the high byte and rcvData[addr + 2] in the low byte.
+                                                                l2proRed_backup[((lutBlock * 256) + addr) >> 2] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 2) < L2PROLUT_LENGTH)
                                                             {
-                                                                ushort byte1 = (ushort)rcvData[addr];
-                                                                ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2proRed[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
+                                                                ushort byte1 = (ushort)rcvData[addr + 1];
+                                                                ushort byte2 = (ushort)rcvData[addr + 2];
+                                                                l2proRed[((lutBlock * 256) + addr) >> 2] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                     }
@@ -859,20 +860,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 2) < L2PROLUT_LENGTH)
                                                             {
-                                                                ushort byte1 = (ushort)rcvData[addr];
-                                                                ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2proGreen_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
+                                                                ushort byte1 = (ushort)rcvData[addr + 1];
+                                                                ushort byte2 = (ushort)rcvData[addr + 2];
+                                                                l2proGreen_backup[((lutBlock * 256) + addr) >> 2] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 2) < L2PROLUT_LENGTH)
                                                             {
-                                                                ushort byte1 = (ushort)rcvData[addr];
-                                                                ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2proGreen[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
+                                                                ushort byte1 = (ushort)rcvData[addr + 1];
+                                                                ushort byte2 = (ushort)rcvData[addr + 2];
+                                                                l2proGreen[((lutBlock * 256) + addr) >> 2] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                     }
@@ -930,20 +931,20 @@ namespace AppCtrl
                                                     {
                                                         if (backup == true)
                                                         {
-                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 2) < L2PROLUT_LENGTH)
                                                             {
-                                                                ushort byte1 = (ushort)rcvData[addr];
-                                                                ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2proBlue_backup[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
+                                                                ushort byte1 = (ushort)rcvData[addr + 1];
+                                                                ushort byte2 = (ushort)rcvData[addr + 2];
+                                                                l2proBlue_backup[((lutBlock * 256) + addr) >> 2] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if ((((lutBlock * 256) + addr) >> 1) < L2PROLUT_LENGTH)
+                                                            if ((((lutBlock * 256) + addr) >> 2) < L2PROLUT_LENGTH)
                                                             {
-                                                                ushort byte1 = (ushort)rcvData[addr];
-                                                                ushort byte2 = (ushort)rcvData[addr + 1];
-                                                                l2proBlue[((lutBlock * 256) + addr) >> 1] = (ushort)((byte1 << 8) + byte2);
+                                                                ushort byte1 = (ushort)rcvData[addr + 1];
+                                                                ushort byte2 = (ushort)rcvData[addr + 2];
+                                                                l2proBlue[((lutBlock * 256) + addr) >> 2] = (ushort)((byte1 << 8) + byte2);
                                                             }
                                                         }
                                                     }

@@ -1057,8 +1057,6 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        // The set methods reconnect in LAN mode, while the get methods reconnect
-                        // in CEC mode.
                         initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
@@ -1193,8 +1191,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        // The set methods reconnect in LAN mode. If every attempt fails, the call
-                        // ends with RE_BOOT.
+                        // If every attempt fails, the call ends with RE_BOOT.
                         initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;
@@ -1324,8 +1321,7 @@ namespace AppCtrl
                     /* Connect network */
                     for (var j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        // The set methods reconnect in LAN mode. If every attempt fails, the call
-                        // ends with RE_BOOT.
+                        // If every attempt fails, the call ends with RE_BOOT.
                         initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) break;

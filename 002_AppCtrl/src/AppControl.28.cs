@@ -423,8 +423,6 @@ namespace AppCtrl
 				}else if(error_code == ErrorCode.GET_ERRORCODE || error_code == ErrorCode.TIMEOUT){
 				}else if(error_code == ErrorCode.DISCONNECT){
 					for(int k=0; k<CONNECT_TRIALNUM; k++){
-						// Reconnects here use LOAD mode, unlike the other methods, which use
-						// CEDIA.
 						initNetwork(CmdProc.CommandMode.CEDIA);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if(okNetWork == true){

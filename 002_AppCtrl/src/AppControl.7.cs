@@ -150,7 +150,7 @@ namespace AppCtrl
                     break;
                 case AppControl.EnvCmdType.OG:
                     {
-                        if (jpd_param.pmor != null)
+                        if (jpd_param.pmog != null)
                         {
                             if (Program.mainCtrl.PJ_Type == ProjectorType.X75)
                             {
@@ -167,7 +167,7 @@ namespace AppCtrl
                     break;
                 case AppControl.EnvCmdType.OB:
                     {
-                        if (jpd_param.pmor != null)
+                        if (jpd_param.pmob != null)
                         {
                             if (Program.mainCtrl.PJ_Type == ProjectorType.X75)
                             {

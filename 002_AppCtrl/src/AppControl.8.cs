@@ -98,7 +98,7 @@ namespace AppCtrl
                 // The LL item is dropped when LL was never read or has already come back as '1'.
                 if (jpd_param.pmll == null || ok_LL)    // Low latency
                 {
-                    if (i == 0x004C)    // 76
+                    if (i == (int)EnvCmdType.LL)
                     {
                         i++;    // Skip LL
                     }
@@ -176,7 +176,7 @@ namespace AppCtrl
                      // accepted it.
                      if (jpd_param.pmdi == null || ok_DI)    // DI
                     {
-                        if (i == 0x0041)    // 65
+                        if (i == (int)EnvCmdType.DI)
                         {
                             i++;    // Skip DI
                         }
