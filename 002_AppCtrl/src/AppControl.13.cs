@@ -355,9 +355,19 @@ namespace AppCtrl
                 }
                 else if (error_code == ErrorCode.GET_ERRORCODE)
                 {
+                    if (times == TRIALNUM - 1)
+                    {
+                        process_type = ProcessType.TOP;
+                        return;
+                    }
                 }
                 else if (error_code == ErrorCode.TIMEOUT)
                 {
+                    if (times == TRIALNUM - 1)
+                    {
+                        process_type = ProcessType.TOP;
+                        return;
+                    }
                 }
                 else if (error_code == ErrorCode.DISCONNECT)
                 {
@@ -530,9 +540,19 @@ namespace AppCtrl
                 }
                 else if (error_code == ErrorCode.GET_ERRORCODE)
                 {
+                    if (times == TRIALNUM - 1)
+                    {
+                        process_type = ProcessType.TOP;
+                        return;
+                    }
                 }
                 else if (error_code == ErrorCode.TIMEOUT)
                 {
+                    if (times == TRIALNUM - 1)
+                    {
+                        process_type = ProcessType.TOP;
+                        return;
+                    }
                 }
                 else if (error_code == ErrorCode.DISCONNECT)
                 {
