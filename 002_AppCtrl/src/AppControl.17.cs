@@ -30,6 +30,7 @@ namespace AppCtrl
             Array.Copy(h_cp.major_ver, 0, file_header, 80, 2);
             Array.Copy(h_cp.minor_ver, 0, file_header, 82, 2);
             Array.Copy(h_cp.filter_type, 0, file_header, 84, 1);
+            Array.Copy(h_cp.description, 0, file_header, 85, 42);
         }
         /// <summary>
         /// Reads the profile header back with the same offsets as the writer. file_header must hold
