@@ -433,6 +433,9 @@ namespace AppCtrl
                     case (byte)EnvCmdType.GR:
                         _param = envParam.PMGR;
                         break;
+                    case (byte)EnvCmdType.GG:
+                        _param = envParam.PMGG;
+                        break;
                     case (byte)EnvCmdType.GB:
                         _param = envParam.PMGB;
                         break;
