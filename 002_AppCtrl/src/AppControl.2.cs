@@ -720,22 +720,22 @@ namespace AppCtrl
                             }
                             break;
                         case 1:
-                            okVersion = false;
+                            testpattern_off = false;
                             error_code = ErrorCode.GET_ERRORCODE;
                             break;
 
                         case 2:
-                            okVersion = false;
+                            testpattern_off = false;
                             error_code = ErrorCode.TIMEOUT;
                             break;
 
                         case 3:
-                            okVersion = false;
+                            testpattern_off = false;
                             error_code = ErrorCode.DISCONNECT;
                             break;
 
                         default:
-                            okVersion = false;
+                            testpattern_off = false;
                             error_code = ErrorCode.NOT_RESPONSE;
                             break;
                     }
