@@ -807,6 +807,11 @@ namespace AppCtrl
             // The frequency is written into bytes 6 and 7 of the data that was read back, low byte
             // first. Example: 500 = 0x01F4 gives [6] = 0xF4 and [7] = 0x01. Bits above 16 are
             // dropped. The read reply must be at least 8 bytes long.
+            if (sendData == null)
+            {
+                process_type = ProcessType.TOP;
+                return;
+            }
             sendData[6] = (byte)(frq & 0x00FF);
             sendData[7] = (byte)((frq & 0xFF00) >> 8);
             //  ModeChange end
