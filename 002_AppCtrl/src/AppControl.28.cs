@@ -516,6 +516,10 @@ namespace AppCtrl
 					i = TRIALNUM;
 					process_type = ProcessType.DO;
 				}else if (error_code == ErrorCode.GET_ERRORCODE || error_code == ErrorCode.TIMEOUT){
+					if(i == TRIALNUM-1){
+						process_type = ProcessType.TOP;
+						return;
+					}
 				}else if (error_code == ErrorCode.DISCONNECT){
 					for(int k=0; k<CONNECT_TRIALNUM; k++){
 						initNetwork(CmdProc.CommandMode.CEDIA);
