@@ -670,6 +670,12 @@ namespace AppCtrl
                 }
             }
 
+            if (this.error_code != ErrorCode.SUCCESS)
+            {
+                this.process_type = AppControl.ProcessType.TOP;
+                return false;
+            }
+
             // SE1 keeps the bytes from the last successful read. Only offset 0x39 is replaced.
             SE1[flag_Addr] = flag;
 
@@ -860,7 +866,12 @@ namespace AppCtrl
                     return false;
                 }
             }
-            // true is reached when the write loop ends without an early return.
+            if (this.error_code != ErrorCode.SUCCESS)
+            {
+                this.process_type = AppControl.ProcessType.TOP;
+                return false;
+            }
+            // true is reached when the write loop ends with a confirmed write.
             return true;
         }
 
