@@ -29,6 +29,7 @@ public class CalibrationZeusTests
             c.gammaCalibType = 1; c.swGamma = c.swColor = true;
             c.sensor_type = AppControl.SensorType.SPYDER5;
             c.initSensor();
+            s.Pj["PM LL"] = Encoding.ASCII.GetBytes("1"); s.Pj["PM CM"] = Encoding.ASCII.GetBytes("1");
             c.getPctAdjParam();                             // as setTarget: bank by cine filter and aperture
             c.initCalib();
             s.Pj["ZAL"] = Encoding.ASCII.GetBytes("006D");  // already at 1.5 A: the first LD step waits for nothing
@@ -60,6 +61,8 @@ public class CalibrationZeusTests
             Assert.Equal("0000", Encoding.ASCII.GetString(s.Pj["C01 0016"]));
             Assert.Equal("0000", Encoding.ASCII.GetString(s.Pj["C01 0028"]));
             Assert.Equal("00B6", Encoding.ASCII.GetString(s.Pj["ZAL"]));
+            // low latency and the command status, taken off for the run, back as they were
+            Assert.Equal(new[] { "1", "1" }, new[] { Encoding.ASCII.GetString(s.Pj["PM LL"]), Encoding.ASCII.GetString(s.Pj["PM CM"]) });
         }
     }
 }

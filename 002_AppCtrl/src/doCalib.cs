@@ -2035,6 +2035,18 @@ namespace AppCtrl
 						//設定解除
 						Program.mainCtrl.writeCmsM2calcType(false, true);
 						System.Threading.Thread.Sleep(50);
+
+						if(cmd_status_before != 0){						//保持値が使用中なら元に戻す
+							Program.mainCtrl.setCMDStatus(cmd_status_before);
+							cmd_status_before = 0;
+						}
+
+						//リモコン制御を受け付けるように一定時間待つ。
+						Thread.Sleep(1000);
+						if(ll_status_before != 0){							//保持値が使用中なら元に戻す
+							Program.mainCtrl.setLowLatencyStatus(ll_status_before);
+							ll_status_before = 0;
+						}
 						
 						Invoke(showMsg);
 						str_message = " >>>>\r\n";
@@ -2501,9 +2513,9 @@ namespace AppCtrl
 								{
 									str_message = " Lens Aperture => 0 \r\n";
 									Invoke(logMsg, new object[] { str_message });
-									// The update is skipped only when neither of the first two
-									// bytes is already '0'.
-									if (Program.mainCtrl.adjParam.lensAperture[0] != 48 && Program.mainCtrl.adjParam.lensAperture[1] != 48)	//全開状態でなければ全開状態に更新する
+									// The update is skipped only when both of the first two
+									// bytes are already '0'.
+									if (Program.mainCtrl.adjParam.lensAperture[0] != 48 || Program.mainCtrl.adjParam.lensAperture[1] != 48)	//全開状態でなければ全開状態に更新する
 									{
 										Program.mainCtrl.aperture_before = Program.mainCtrl.adjParam.lensAperture;				//設定値を退避しておく
 										byte[] bdata = new byte[4];
