@@ -71,6 +71,16 @@ public class SetTargetTests
         {
             Assert.Equal(-9, Slide(f, -9));
             Assert.Equal("FFF7", Held(s, "PM LA"));
+            s.Pj["PM PM"] = Encoding.ASCII.GetBytes("12");     // Photo offers Standard and AdobeRGB
+            Run(f, "setTarget_Load", "initOSDThread");
+            Run(f, "osdItem2_textBase_DClk", "osdThread");
+            ListBox list = F<ListBox>(f, "menuList");
+            list.SelectedIndex = list.Items.IndexOf("AdobeRGB");
+            Run(f, null, "osdThread");
+            Assert.Equal("0A", Held(s, "PM PR"));
+            s.Ctrl.shutDownNetwork(); s.Pj.Stop();              // projector gone: the screen can still be left
+            Slide(f, -5);
+            Assert.True(F<Switch>(f, "Back").Enabled);
         }
     }
 }

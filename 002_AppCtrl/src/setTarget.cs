@@ -795,7 +795,7 @@ namespace AppCtrl
                         case "C":
                         case "0C":
                             // Code C is an HDR setting on ZEUS_Z1 and NX, and "Custom3" elsewhere.
-                            // getOSDVal maps both "Custom3" and "HDR10" to C.
+                            // getOSDVal maps "Custom3", "HDR10" and "HDR" to C.
                             if (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.ZEUS_Z1)
                             {
                                 osdItem3.WindowText = "HDR";
@@ -1765,6 +1765,7 @@ namespace AppCtrl
                     break;
                 case "Custom3":
                 case "HDR10":
+                case "HDR":
                     if ((Program.mainCtrl.PJ_Type == AppControl.ProjectorType.ZEUS_Z1) ||
                         (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.NX9) ||
                         (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.NX7) ||
@@ -3198,7 +3199,7 @@ namespace AppCtrl
                             {
                                 this.menuList.Items.AddRange(new object[] {
                                     "Standard",
-                                    "adobeRGB"});
+                                    "AdobeRGB"});
                             }
                             else
                             {
@@ -5182,7 +5183,9 @@ namespace AppCtrl
 
                 if (Program.mainCtrl.OkNetWork == false)
                 {
-                    // PJとネットワークを確立できなかった場合何もしない
+                    // PJとネットワークを確立できなかった場合は画面操作のみ戻す
+                    this.Invoke(dswLoadEve, new object[] { false });
+                    this.Invoke(soeEve, new object[] { true });
                     return;
                 }
             }
@@ -5275,7 +5278,9 @@ namespace AppCtrl
 
                 if (Program.mainCtrl.OkNetWork == false)
                 {
-                    // PJとネットワークを確立できなかった場合は何もしない
+                    // PJとネットワークを確立できなかった場合は画面操作のみ戻す
+                    this.Invoke(dswLoadEve, new object[] { false });
+                    this.Invoke(soeEve, new object[] { true });
                     return;
                 }
             }
