@@ -12,7 +12,7 @@ namespace Icon_Library
     {
         public enum MenuName { PictureTone, DarkLevel, BrightLevel, Color, CINEMA_DEGREE }
         static readonly string[] names = { "Picture Tone", "Dark Level", "Bright Level", "Color", "Lens Aperture" };
-        //--- ranges: envResult's clamp limits; the aperture bands of AppControl.23.cs ---
+        //--- ranges: envResult's clamp limits; the aperture bands of AppControl.M2Banks.cs ---
         static readonly int[] min = { -16, -7, -7, -50, -15 };
         static readonly int[] max = { 16, 7, 7, 50, 0 };
 
