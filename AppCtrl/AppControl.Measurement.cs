@@ -176,6 +176,12 @@ namespace AppCtrl
                 else if (error_code == ErrorCode.GET_ERRORCODE ||
                         error_code == ErrorCode.TIMEOUT)
                 {
+                    // When the last try fails too, the caller is told to close, as on a NULL reply.
+                    if (i == TRIALNUM - 1)
+                    {
+                        process_type = ProcessType.CLOSE;
+                        return;
+                    }
                 }
                 else if (error_code == ErrorCode.DISCONNECT)//通信異常
                 {

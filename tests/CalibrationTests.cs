@@ -196,6 +196,10 @@ public class CalibrationTests
             c.source_type = AppControl.SourceType._2D60Hz;
             c.setSaxPattern(0, true);
             Assert.Equal(AppControl.ProcessType.DO, c.process_type);
+            // the pattern register (000A on OTHER) refused with an error code on every try
+            s.Pj["C01 ????"] = s.Pj["C01 000A"] = null;
+            c.setSaxPattern(1, true);
+            Assert.Equal(AppControl.ProcessType.CLOSE, c.process_type);
             s.Pj.Stop();
             Assert.Equal(0d, c.logCalib(14));
             Assert.NotEqual(AppControl.ProcessType.DO, c.process_type);
